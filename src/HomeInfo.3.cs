@@ -13,7 +13,6 @@ using System.Linq;
 using Aspose.Words;
 
 using System.Timers;
-using F2FPayDll;
 
 using System.Text;
 

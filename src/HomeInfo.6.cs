@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Media;
 using ListControls;
-using F2FPayDll;
 
 
 namespace LANRONOR
@@ -464,12 +463,12 @@ namespace LANRONOR
                         // limits conversion to the first 3 pages and shows the buy button.
                         if (userkey == "lanronor_success")
                         {
-                            this.isReg = true;
+                            HomeInfo.isReg = true;
                             btnBuy.Visible = false;
                         }
                         else
                         {
-                            this.pageSizeNum = 3;
+                            HomeInfo.pageSizeNum = 3;
                             this.btnBuy.Visible = true;
                         }
                         // The reply is not used. Any exception from the ini or network calls is
@@ -703,7 +702,7 @@ namespace LANRONOR
                                 }
                                 else
                                 {
-                                    this.listViewPlus1.ConversionPageDefaultText = "前" + this.pageSizeNum.ToString() + "页";
+                                    this.listViewPlus1.ConversionPageDefaultText = "前" + HomeInfo.pageSizeNum.ToString() + "页";
                                 }
                                 listViewPlus1.AddFile(item);
                                 // The path is recorded after AddFile, so a later drop of the same

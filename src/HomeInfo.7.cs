@@ -11,7 +11,6 @@ using System.Text;
 using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
 using ListControls;
-using PdfRenderer;
 using LANRONOR.Properties;
 using Aspose.Pdf;
 using Aspose.Cells;
@@ -199,8 +198,6 @@ namespace LANRONOR
 
             }
         }
-        [DllImport("kernel32.dll")]
-        public static extern int SetProcessWorkingSetSize(IntPtr process, int minSize, int maxSize);
         /// <summary>
         /// 关键性代码: 这个函数可以释放内存.
         /// </summary>
@@ -217,9 +214,6 @@ namespace LANRONOR
             }
             catch { }
         }
-        [DllImport("shell32.dll", CharSet = CharSet.Unicode)]
-        private static extern int SHGetKnownFolderPath(
-           [MarshalAs(UnmanagedType.LPStruct)]Guid rfid, UInt32 dwFlags, IntPtr hToken, out string pszPath);
         #region  工具产品下载和验证
         public void DownLoadConvet(string ptype)
         {

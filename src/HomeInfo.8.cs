@@ -28,7 +28,7 @@ namespace LANRONOR
                     {
                         this.openFileDialog.Filter = "Adobe PDF Files(*.pdf)|*.pdf;";
                     }
-                    else if (this.format == HomeInfo.FORMAT.File2PDF)
+                    else if (this.format == HomeInfo.FORMAT.File2WORD)
                     {
                         // Status 0 offers every accepted source type and status 1 only the native
                         // type. Any other status leaves the filter as it was last set.

@@ -7,10 +7,7 @@ using System.Runtime.InteropServices;
 using System.Management;
 using Microsoft.Win32;
 using System.Drawing.Text;
-using ScrollBar;
-using F2FPayDll;
 using LANRONOR;
-using Aspose.Words.Saving;
 
 namespace LANRONOR
 {

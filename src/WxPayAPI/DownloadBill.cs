@@ -1,4 +1,3 @@
-using Com.Alipay;
 using System.Web;
 
 namespace WxPayAPI
