@@ -1014,7 +1014,7 @@ namespace LANRONOR
 			bool flag = false;
 			if (index == -1)
 			{
-				foreach (ListViewItem item in this.listViewPlus1.Items)
+				foreach (ListViewItem item in new System.Collections.ArrayList(this.listViewPlus1.Items))
 				{
 					// A row already converted (Status Change) is checked by its output path, so a
 					// changed mode is judged against the file it now represents.

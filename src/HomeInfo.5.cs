@@ -273,10 +273,9 @@ namespace LANRONOR
 
                 if (!isReg)
                 {
-                    // Pages are deleted at index i while the count shrinks and i grows, so one
-                    // page is skipped after each deletion. The loop's end depends on the changing
-                    // count.
-                    for (int i = pageSizeNum; i < outdoc.Pages.Count; i++)
+                    // Pages past pageSizeNum are deleted from the last one down, so the first
+                    // pageSizeNum pages stay.
+                    for (int i = outdoc.Pages.Count; i > pageSizeNum; i--)
                     {
                         outdoc.Pages.Delete(i);
                     }
@@ -385,7 +384,7 @@ namespace LANRONOR
 
                 if (!isReg)
                 {
-                    for (int i = pageSizeNum; i < document.Pages.Count; i++)
+                    for (int i = document.Pages.Count; i > pageSizeNum; i--)
                     {
                         document.Pages.Delete(i);
                     }
