@@ -176,6 +176,8 @@ namespace LANRONOR
             this.Text = Common.title;
             this.lblTitle.Text = Common.title;
             this.listViewPlus1.AllowDrop = true;
+            // The page-count threads started below Invoke on the form, which needs its window.
+            this.CreateHandle();
             bool flag = true;
             foreach (string str in args)
             {
