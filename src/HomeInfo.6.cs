@@ -109,9 +109,7 @@ namespace LANRONOR
             Ic.Write_ini("InitDir", txtPath.OutText, "Node");
             Ic.Write_ini("NcSelect", select.ToString(), "Node");
             // Environment.Exit ends the process at once, so the ini writes above must stay before
-            // it.
-            Application.Exit();
-            Application.ExitThread();
+            // it. No Application.Exit here: Mono raises FormClosing again from it, without end.
             Environment.Exit(0);
             this.Dispose(true);
             this.Close();
