@@ -230,12 +230,11 @@ namespace LANRONOR
                 {
                     ((Worksheet)Xls.Worksheets[i]).IsVisible = true;
                 }
-                // This hides every sheet from index lstpage1[0] (which is always 1) onward,
-                // leaving only the first sheet visible. Each later save in the loop then renders
-                // one sheet at a time.
-                for (int i = lstpage1[0]; i < Xls.Worksheets.Count; i++)
+                // This hides every sheet but the first of the range (index startPage-1). Each
+                // later save in the loop then renders one sheet at a time.
+                for (int i = 0; i < Xls.Worksheets.Count; i++)
                 {
-                    ((Worksheet)Xls.Worksheets[i]).IsVisible = false;
+                    ((Worksheet)Xls.Worksheets[i]).IsVisible = i == startPage - 1;
                 }
 
                 for (int m = startPage - 1, k = 1; m < endPage; m++, k++)

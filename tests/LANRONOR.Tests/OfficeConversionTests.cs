@@ -1,0 +1,234 @@
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using ListControls;
+using Xunit;
+
+namespace LANRONOR.Tests
+{
+    /// <summary>Jobs 4 (page counts of Office files), 18, 19, 20 and 22: Office and text files to PDF, Office cross conversions, Office to HTML, TXT and JPG.</summary>
+    public class OfficeConversionTests
+    {
+        private static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "office-" + Path.GetRandomFileName())).FullName;
+
+        /// <summary>A .docx of a section a page (Words saves by the extension), or a .xlsx / .pptx of a sheet / slide a page, saved from a PDF of the pages.</summary>
+        private static string Input(string name, params string[] pages)
+        {
+            string path = Path.Combine(Dir, name);
+            if (name.EndsWith(".docx"))
+            {
+                return Make.Pdf(path, pages);
+            }
+            new Aspose.Pdf.Document(Make.Pdf(path + ".pdf", pages)).Save(path, name.EndsWith(".xlsx") ? Aspose.Pdf.SaveFormat.Excel : Aspose.Pdf.SaveFormat.Pptx);
+            return path;
+        }
+
+        /// <summary>
+        /// Runs ConvertObj on a row as WorkThread does (output beside the source, the docx/xlsx/pptx type), for a member unless
+        /// member is false, with pages typed in the row's page cell if given; returns the row's output path.
+        /// </summary>
+        private static string Convert(Window w, HomeInfo.FORMAT format, int functionStatus, bool member = true, string pages = null, int index = 0)
+        {
+            ListViewItem row = w.List.Items[index];
+            var info = (ItemInfomation)row.Tag;
+            HomeInfo.isReg = member;
+            if (pages != null)
+            {
+                row.SubItems[3].Text = pages;
+            }
+            Ui.Set(w.Form, "format", format);
+            Ui.Set(w.Form, "functionStatus", functionStatus);
+            Ui.Set(w.Form, "ft", "1");
+            Ui.Set(w.Form, "outPath", Path.GetDirectoryName(info.FileFullPath) + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
+            info.FileFullConvertPath = info.FileFullPath;
+            using (Ui.Answer(f => f.Close()))
+            {
+                Assert.True((bool)Ui.Call(w.Form, "ConvertObj", Path.GetExtension(info.FileFullPath).ToLower(), row.Index, row));
+            }
+            return info.FileFullConvertPath;
+        }
+
+        /// <summary>The text of each page, sheet or slide of an Office file, read back through the stand-ins' PDF rendering.</summary>
+        private static string[] Text(string path)
+        {
+            string pdf = path + ".pdf";
+            switch (Path.GetExtension(path))
+            {
+                case ".docx":
+                    new Aspose.Words.Document(path).Save(pdf);
+                    break;
+                case ".xlsx":
+                    new Aspose.Cells.Workbook(path).Save(pdf);
+                    break;
+                default:
+                    var slides = new Aspose.Slides.Presentation(path);
+                    using (var fs = File.Create(pdf))
+                    {
+                        slides.Save(fs, Enumerable.Range(1, slides.Slides.Count).ToArray(), Aspose.Slides.Export.SaveFormat.Pdf);
+                    }
+                    break;
+            }
+            return Make.PdfText(pdf);
+        }
+
+        [Fact]
+        public void PageCountColumnShowsRenderedPagesSheetsAndSlides()
+        {
+            string longPage = string.Join("\n", Enumerable.Repeat("line", 60));
+            using (var w = new Window(Input("count.docx", "one", longPage), Input("count.xlsx", "a", "b"), Input("count.pptx", "a", "b", "c", "d")))
+            {
+                w.WaitForPageCounts();
+                Assert.Equal(new[] { "3", "2", "4" }, w.List.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+            }
+        }
+
+        [Fact]
+        public void WordToPdfWritesTheDocumentsPages()
+        {
+            using (var w = new Window(Input("word.docx", "Apple", "Banana")))
+            {
+                string pdf = Convert(w, HomeInfo.FORMAT.File2WORD, 1);
+                Assert.EndsWith("word.pdf", pdf);
+                Assert.Equal(new[] { "Apple", "Banana" }, Make.PdfText(pdf));
+            }
+        }
+
+        [Fact]
+        public void ExcelToPdfWritesAPagePerSheet()
+        {
+            using (var w = new Window(Input("excel.xlsx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2EXCEL, 1)));
+            }
+        }
+
+        [Fact]
+        public void PowerPointToPdfWritesAPagePerSlide()
+        {
+            using (var w = new Window(Input("slides.pptx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2PPT, 1)));
+            }
+        }
+
+        [Fact]
+        public void TxtToPdfWritesTheGb2312TextsLines()
+        {
+            string txt = Path.Combine(Dir, "text.txt");
+            File.WriteAllBytes(txt, Encoding.GetEncoding("gb2312").GetBytes("Apple αβγ\r\nBanana"));
+            using (var w = new Window(txt))
+            {
+                Assert.Equal(new[] { "Apple αβγ Banana" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2TXT, 0)));
+            }
+        }
+
+        [Fact]
+        public void WordToExcelWritesASheetPerSection()
+        {
+            using (var w = new Window(Input("w2x.docx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Text(Convert(w, HomeInfo.FORMAT.File2EXCEL, 0)));
+            }
+        }
+
+        [Fact]
+        public void WordToPowerPointWritesASlidePerSection()
+        {
+            using (var w = new Window(Input("w2p.docx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Text(Convert(w, HomeInfo.FORMAT.File2PPT, 0)));
+            }
+        }
+
+        [Fact]
+        public void ExcelToPowerPointWritesASlidePerSheet()
+        {
+            using (var w = new Window(Input("x2p.xlsx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Text(Convert(w, HomeInfo.FORMAT.File2PPT, 0)));
+            }
+        }
+
+        [Fact]
+        public void PowerPointToWordWritesAPagePerSlide()
+        {
+            using (var w = new Window(Input("p2w.pptx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Text(Convert(w, HomeInfo.FORMAT.File2WORD, 0)));
+            }
+        }
+
+        [Fact]
+        public void PowerPointToExcelWritesASheetPerSlide()
+        {
+            using (var w = new Window(Input("p2x.pptx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple", "Banana" }, Text(Convert(w, HomeInfo.FORMAT.File2EXCEL, 0)));
+            }
+        }
+
+        [Fact]
+        public void WordToHtmlWritesThePagesText()
+        {
+            using (var w = new Window(Input("w2h.docx", "Apple", "Banana")))
+            {
+                string html = File.ReadAllText(Convert(w, HomeInfo.FORMAT.File2HTML, 0));
+                Assert.Contains("Apple", html);
+                Assert.Contains("Banana", html);
+            }
+        }
+
+        [Fact]
+        public void ExcelToTxtWritesTheSheetsText()
+        {
+            using (var w = new Window(Input("x2t.xlsx", "Apple", "Banana")))
+            {
+                string text = File.ReadAllText(Convert(w, HomeInfo.FORMAT.File2TXT, 0));
+                Assert.Contains("Apple", text);
+                Assert.Contains("Banana", text);
+            }
+        }
+
+        [Fact]
+        public void PowerPointToJpgWritesAPicturePerSlide()
+        {
+            using (var w = new Window(Input("p2j.pptx", "Apple", "Banana")))
+            {
+                string last = Convert(w, HomeInfo.FORMAT.File2IMG, 0);
+                Assert.EndsWith("p2j2.jpg", last);
+                foreach (string jpg in new[] { last.Replace("p2j2", "p2j1"), last })
+                {
+                    using (var picture = new Bitmap(jpg))
+                    {
+                        // The slide's text is drawn: some pixels are dark.
+                        Assert.Contains(Enumerable.Range(0, picture.Height / 8).SelectMany(y => Enumerable.Range(0, picture.Width / 8).Select(x => picture.GetPixel(x * 8, y * 8))),
+                            c => c.GetBrightness() < 0.5);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void ChosenSheetsAndSlidesAreTheOnesConverted()
+        {
+            using (var w = new Window(Input("range.xlsx", "Apple", "Banana", "Cherry"), Input("range.pptx", "Apple", "Banana", "Cherry")))
+            {
+                Assert.Equal(new[] { "Banana", "Cherry" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2EXCEL, 1, pages: "2-3")));
+                Assert.Equal(new[] { "Banana", "Cherry" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2PPT, 1, pages: "2-3", index: 1)));
+            }
+        }
+
+        [Fact]
+        public void NonMembersGetOnlyTheFirstPage()
+        {
+            using (var w = new Window(Input("trial.docx", "Apple", "Banana"), Input("trial.xlsx", "Apple", "Banana"), Input("trial.pptx", "Apple", "Banana")))
+            {
+                Assert.Equal(new[] { "Apple" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2WORD, 1, member: false)));
+                Assert.Equal(new[] { "Apple" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2EXCEL, 1, member: false, index: 1)));
+                Assert.Equal(new[] { "Apple" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2PPT, 1, member: false, index: 2)));
+            }
+        }
+    }
+}
