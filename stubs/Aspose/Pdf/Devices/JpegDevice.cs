@@ -4,6 +4,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
 
 namespace Aspose.Pdf.Devices
@@ -54,7 +55,11 @@ namespace Aspose.Pdf.Devices
                 }
                 var parameters = new EncoderParameters(1);
                 parameters.Param[0] = new EncoderParameter(Encoder.Quality, (long)quality);
-                bitmap.Save(outputFile, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
+                // Through a FileStream: Mono's GDI+ opens a path itself, where MONO_IOMAP maps no "\" separator.
+                using (FileStream file = File.Create(outputFile))
+                {
+                    bitmap.Save(file, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid), parameters);
+                }
             }
         }
     }
