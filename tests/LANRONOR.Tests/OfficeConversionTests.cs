@@ -200,7 +200,8 @@ namespace LANRONOR.Tests
                 Assert.EndsWith("p2j2.jpg", last);
                 foreach (string jpg in new[] { last.Replace("p2j2", "p2j1"), last })
                 {
-                    using (var picture = new Bitmap(jpg))
+                    using (var file = File.OpenRead(jpg))
+                    using (var picture = new Bitmap(file))
                     {
                         // The slide's text is drawn: some pixels are dark.
                         Assert.Contains(Enumerable.Range(0, picture.Height / 8).SelectMany(y => Enumerable.Range(0, picture.Width / 8).Select(x => picture.GetPixel(x * 8, y * 8))),
