@@ -10,6 +10,9 @@ namespace LANRONOR
     /// </summary>
     public class TipsForm : Form
     {
+        // One font for all dialogs: Mono's finalizer of an undisposed dialog's owned MessageBox lays
+        // the dialog out again, which fails on a font finalized with the dialog.
+        private static readonly Font DialogFont = new Font("微软雅黑", 9F);
         protected readonly Label lblMessage;
         private int buttonLeft;
         private Control focused;
@@ -17,7 +20,7 @@ namespace LANRONOR
         public TipsForm(string title, string message, int height = 150)
         {
             Text = title;
-            Font = new Font("微软雅黑", 9F);
+            Font = DialogFont;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;

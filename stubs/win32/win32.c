@@ -5,6 +5,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <stdint.h>
+#include <sys/stat.h>
 
 static char *read_all(const char *path)
 {
@@ -108,13 +109,15 @@ int ShowScrollBar(void *hwnd, int bar, int show) { return 1; }
 int ReleaseCapture(void) { return 1; }
 int SendMessage(void *hwnd, int msg, int wp, int lp) { return 0; }
 
-/* Any folder id gives the user's Downloads folder, the one the program asks for. The string is
- * UTF-16, allocated with malloc so that Mono's marshaller frees it. */
+/* Any folder id gives the user's Downloads folder, the one the program asks for, made if absent
+ * (Windows always has it). The string is UTF-16, allocated with malloc so that Mono's marshaller
+ * frees it. */
 int SHGetKnownFolderPath(const void *rfid, uint32_t flags, void *token, uint16_t **path)
 {
     const char *home = getenv("HOME");
     char dir[4096];
     snprintf(dir, sizeof dir, "%s/Downloads", home ? home : "");
+    mkdir(dir, 0755);
     size_t n = strlen(dir);
     uint16_t *w = malloc((n + 1) * sizeof(uint16_t));
     for (size_t i = 0; i <= n; i++) w[i] = (unsigned char)dir[i];

@@ -69,7 +69,7 @@ namespace LANRONOR.Tests
         /// <summary>A window working in dir (a new folder when null).</summary>
         public Window(string dir, string[] args)
         {
-            Dir = dir ?? Path.Combine(Path.GetTempPath(), "lanronor-test-" + Guid.NewGuid().ToString("N"));
+            Dir = dir ?? NewDir();
             Directory.CreateDirectory(Dir);
             Environment.CurrentDirectory = Dir;
             HomeInfo.isReg = false;
@@ -86,6 +86,24 @@ namespace LANRONOR.Tests
         /// <summary>Waits until every listed file shows its page count.</summary>
         public void WaitForPageCounts() =>
             Ui.PumpUntil(() => List.Items.Cast<ListViewItem>().All(i => i.SubItems[2].Text != "正在读取" && i.SubItems[2].Text != ""));
+
+        /// <summary>Converts one row as WorkThread does (output beside the source, fm "0") and returns ConvertObj's result.</summary>
+        public bool Convert(int row)
+        {
+            ListViewItem item = List.Items[row];
+            var info = (ListControls.ItemInfomation)item.Tag;
+            Ui.Set(Form, "outPath", Path.GetDirectoryName(info.FileFullPath) + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
+            info.FileFullConvertPath = info.FileFullPath;
+            return Form.ConvertObj(Path.GetExtension(info.FileFullPath).ToLower(), item.Index, item);
+        }
+
+        /// <summary>A new empty folder for a test's files.</summary>
+        public static string NewDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lanronor-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
 
         public void Dispose()
         {
