@@ -40,6 +40,20 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void CustomerServiceLabelOpensTheContactDialog()
+        {
+            using (var w = new Window())
+            {
+                var shown = new List<Form>();
+                using (Ui.Answer(f => { shown.Add(f); f.Close(); }))
+                {
+                    Ui.Call(w.Form, "label1_MouseClick", w.Form, Ui.Left);
+                }
+                Assert.IsType<ServiceTips>(Assert.Single(shown));
+            }
+        }
+
+        [Fact]
         public void DownloadBillReturnsTheBillingServicesFailResult()
         {
             WxPayAPI.WxPayData result = WxPayAPI.DownloadBill.Run("20240101", "ALL");

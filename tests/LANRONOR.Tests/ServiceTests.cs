@@ -75,6 +75,27 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void NonMembersExcelToWordComesBackThroughTheServiceWithTheTrialSheet()
+        {
+            string dir = Window.NewDir();
+            File.WriteAllText(Path.Combine(dir, "Configuration.ini"), "[Node]\n");
+            string book = Path.Combine(dir, "book.xlsx");
+            new Aspose.Pdf.Document(Make.Pdf(Path.Combine(dir, "pages.pdf"), "first sheet", "second sheet")).Save(book, Aspose.Pdf.SaveFormat.Excel);
+            using (var w = new Window(dir, new[] { book }))
+            {
+                w.WaitForPageCounts();
+                Ui.Get<RadioButton>(w.Form, "rdbType2").PerformClick(); // docx
+                Assert.True(w.Convert(0));
+                using (var word = WordprocessingDocument.Open(Path.Combine(dir, "book.docx"), false))
+                {
+                    string text = word.MainDocumentPart.Document.Body.InnerText;
+                    Assert.Contains("first sheet", text);
+                    Assert.DoesNotContain("second", text);
+                }
+            }
+        }
+
+        [Fact]
         public void OnlineConversionWithTheServiceDownSaysItFailedAndSwitchesToLocalMode()
         {
             using (var w = PdfWindow("doc.pdf", out string dir))
@@ -108,6 +129,90 @@ namespace LANRONOR.Tests
                 Assert.Contains("还不是VIP会员", Assert.Single(shown)); // Prompt level 1
                 Assert.False(HomeInfo.isReg);
                 Assert.Null(Ui.Get<Thread>(w.Form, "thread"));
+            }
+        }
+
+        [Fact]
+        public void LoggingInShowsTheAccountAndItsPanelAndLoggingOutForgetsIt()
+        {
+            using (var w = new Window())
+            {
+                using (Ui.Answer(f =>
+                {
+                    var fields = f.Controls.OfType<TextBox>().ToList();
+                    fields[0].Text = "alice";
+                    fields[1].Text = "secret";
+                    f.Controls.OfType<Button>().Single(b => b.Text == "登录").PerformClick();
+                }))
+                {
+                    Ui.Call(w.Form, "btnActivate_MouseClick", w.Form, Ui.Left);
+                }
+                string ini = File.ReadAllText(w.File("Configuration.ini"));
+                Assert.Contains("logintype=3", ini);
+                Assert.Contains("loginkey=alice", ini);
+                Assert.True(w.Form.btnUmlLogin.Visible);
+                Assert.Equal("alice", w.Form.btnUmlLogin.ButtonText);
+                Assert.False(HomeInfo.isReg);
+                Assert.Equal(3, HomeInfo.pageSizeNum); // logged in without VIP: the trial's 3 pages
+                Assert.True(w.Form.btnBuy.Visible);
+
+                Ui.Call(w.Form, "btnUmlLogin_MouseClick", w.Form, Ui.Left);
+                Assert.True(Ui.Get<Panel>(w.Form, "pl_view").Visible);
+                Assert.Equal("alice", Ui.Get<Label>(w.Form, "lblID").Text);
+
+                Ui.Call(w.Form, "lklOut_MouseClick", w.Form, Ui.Left);
+                Assert.True(w.Form.btnActivate.Visible);
+                Assert.False(Ui.Get<Panel>(w.Form, "pl_view").Visible);
+                Assert.Contains("loginkey=\r\n", File.ReadAllText(w.File("Configuration.ini")));
+            }
+        }
+
+        [Fact]
+        public void PaidButtonOfThePurchaseDialogFindsNoPaymentAndLeavesTheTrial()
+        {
+            using (var w = new Window())
+            {
+                File.AppendAllText(w.File("Configuration.ini"), "[Node]\r\nloginkey=alice\r\n");
+                bool paid = false, told = false;
+                using (Ui.Answer(f =>
+                {
+                    if (!(f is PaymentInfo))
+                    {
+                        told = true; // the message that no payment was found
+                        f.Close();
+                    }
+                    else if (!paid)
+                    {
+                        paid = true;
+                        // Clicked from the message loop, so that this answer returns and can answer the message too.
+                        f.BeginInvoke((Action)f.Controls.OfType<Button>().Single(b => b.Text == "已支付").PerformClick);
+                    }
+                    else if (told)
+                    {
+                        f.Close();
+                    }
+                }))
+                {
+                    Ui.Call(w.Form, "btnBuy_MouseClick", w.Form, Ui.Left);
+                }
+                Assert.True(paid && told);
+                Assert.False(HomeInfo.isReg);
+            }
+        }
+
+        [Fact]
+        public void CompanionToolThatIsNotInstalledIsDownloadedWithItsProgressBar()
+        {
+            using (var w = new Window())
+            {
+                var bar = Ui.Get<ProgressBar>(w.Form, "progressBar1");
+                Ui.Call(w.Form, "btnComper_MouseClick", w.Form, Ui.Left);
+                Assert.True(bar.Visible);
+                Ui.PumpUntil(() => bar.Value == 100);
+                string installer = Ui.Get<string>(w.Form, "_downloadFile");
+                Ui.PumpUntil(() => File.Exists(installer));
+                Assert.True(new FileInfo(installer).Length > 0);
+                File.Delete(installer);
             }
         }
     }
