@@ -41,11 +41,9 @@ namespace LANRONOR.Tests
             Ui.Set(w.Form, "format", format);
             Ui.Set(w.Form, "functionStatus", functionStatus);
             Ui.Set(w.Form, "ft", "1");
-            Ui.Set(w.Form, "outPath", Path.GetDirectoryName(info.FileFullPath) + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
-            info.FileFullConvertPath = info.FileFullPath;
             using (Ui.Answer(f => f.Close()))
             {
-                Assert.True((bool)Ui.Call(w.Form, "ConvertObj", Path.GetExtension(info.FileFullPath).ToLower(), row.Index, row));
+                Assert.True(w.Convert(index));
             }
             return info.FileFullConvertPath;
         }
