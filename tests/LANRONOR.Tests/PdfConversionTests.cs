@@ -58,10 +58,7 @@ namespace LANRONOR.Tests
             var rows = w.List.Items.Cast<ListViewItem>().ToList();
             foreach (ListViewItem row in format == HomeInfo.FORMAT.Merge ? rows.Take(1) : rows)
             {
-                var info = (ItemInfomation)row.Tag;
-                Ui.Set(w.Form, "outPath", w.Dir + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
-                info.FileFullConvertPath = info.FileFullPath;
-                Assert.True(w.Form.ConvertObj(Path.GetExtension(info.FileFullPath).ToLower(), row.Index, row));
+                Assert.True(w.Convert(row.Index));
             }
             return rows.Select(r => ((ItemInfomation)r.Tag).FileFullConvertPath).ToArray();
         }
