@@ -845,8 +845,8 @@ namespace LANRONOR
                         }
                         #region old
                         // With the password known, mode 1 under 500 pages uploads a page-limited
-                        // temp file. Every other case falls back to the local Word path, whatever
-                        // the target extension.
+                        // temp file. Every other case falls back to the local path, which builds a
+                        // Word document and saves it in the target extension's format.
                         if (rdbModel1.Checked && lastpage < 500)
                         {
                             string renameFileName0 = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
@@ -956,8 +956,6 @@ namespace LANRONOR
                                 }
 
                             }
-                            // The Word-style merge is saved to outPath whatever suffix was asked
-                            // for, for example an .xlsx name on the Excel target.
                             cmv.Save(outPath);
                             isTrue = false;
                         }

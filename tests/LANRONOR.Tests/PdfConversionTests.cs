@@ -339,6 +339,18 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void EncryptedPdfToExcelWritesAWorkbookOfTheAllowedPages()
+        {
+            using (var w = Listing(Encrypted))
+            {
+                string output = null;
+                AnswerPasswords(() => output = Run(w, HomeInfo.FORMAT.File2EXCEL, member: false)[0], "secret");
+                var book = NPOI.SS.UserModel.WorkbookFactory.Create(output);
+                Assert.Equal(new[] { Three[0] }, Enumerable.Range(0, book.NumberOfSheets).Select(i => book.GetSheetAt(i).GetRow(0).GetCell(0).StringCellValue));
+            }
+        }
+
+        [Fact]
         public void EncryptedPdfIsSkippedOnCancel()
         {
             using (var w = Listing(Encrypted))

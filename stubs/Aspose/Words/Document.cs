@@ -2,6 +2,8 @@
 // plain-text paragraphs, read from and written to .docx with DocumentFormat.OpenXml (a .doc name gets
 // the same OOXML content), written as Word 2003 XML (WordML), and rendered to PDF by the plain
 // text layout of Aspose.TextPdf (wrapped lines on A4 pages); PageCount counts the pages of that rendering.
+// Save(path) writes what the extension names; a workbook, presentation or EPUB is written by the
+// Aspose.Pdf stand-in from that PDF rendering's text.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -83,10 +85,33 @@ namespace Aspose.Words
             }
         }
 
-        /// <summary>Saves as PDF for a .pdf name, otherwise as .docx content (a .doc name too).</summary>
+        /// <summary>The extensions written through the PDF rendering, with the Aspose.Pdf format for each.</summary>
+        private static readonly Dictionary<string, Aspose.Pdf.SaveFormat> ThroughPdf = new Dictionary<string, Aspose.Pdf.SaveFormat>
+        {
+            { ".xls", Aspose.Pdf.SaveFormat.Excel },
+            { ".xlsx", Aspose.Pdf.SaveFormat.Excel },
+            { ".ppt", Aspose.Pdf.SaveFormat.Pptx },
+            { ".pptx", Aspose.Pdf.SaveFormat.Pptx },
+            { ".epub", Aspose.Pdf.SaveFormat.Epub },
+        };
+
+        /// <summary>Saves in the format the extension names: PDF, WordML for .xml, a workbook, presentation
+        /// or EPUB through the PDF rendering, otherwise .docx content (a .doc name too).</summary>
         public void Save(string path)
         {
-            Save(path, Path.GetExtension(path).ToLower() == ".pdf" ? SaveFormat.Pdf : SaveFormat.Docx);
+            string ext = Path.GetExtension(path).ToLower();
+            Aspose.Pdf.SaveFormat format;
+            if (ThroughPdf.TryGetValue(ext, out format))
+            {
+                MemoryStream ms = new MemoryStream();
+                Save(ms, SaveFormat.Pdf);
+                using (Aspose.Pdf.Document pdf = new Aspose.Pdf.Document(ms))
+                {
+                    pdf.Save(path, format);
+                }
+                return;
+            }
+            Save(path, ext == ".pdf" ? SaveFormat.Pdf : ext == ".xml" ? SaveFormat.WordML : SaveFormat.Docx);
         }
 
         public void Save(string path, SaveFormat format)
