@@ -1056,9 +1056,13 @@ namespace LANRONOR
 		}
 		private void WorkThread(object pram)
 		{
-			// The short pause lets the click handler return before the UI images change.
+			// The short pause lets the click handler return before the UI images change. The window
+			// is changed on its own thread: Mono's Windows Forms is not safe for calls from this one.
 			Thread.Sleep(100);
-			this.pbStart.Image = LANRONOR.Properties.Resources.start_zh;
+			this.Invoke((MethodInvoker)delegate
+			{
+				this.pbStart.Image = LANRONOR.Properties.Resources.start_zh;
+			});
 			string str = this.ini.Read_ini("loginkey", "Node");
 			string outPath = this.txtPath.OutText;
 			bool flag = true;
@@ -1104,6 +1108,7 @@ namespace LANRONOR
 						{
 							HomeInfo.isReg = false;
 							MessageBox.Show("未登录会员用户暂不能使用分割功能，请点击右上角[未登录]按钮进行登录", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+							this.pbStart.Enabled = true;
 							return;
 						}
 						if (!HomeInfo.isReg)
@@ -1136,27 +1141,30 @@ namespace LANRONOR
 					Thread.Sleep(500);
 				}
 			}
-			// An emptied list, for example after CheckedList removed rows, shows no completion
-			// dialog. It still resets path_list and the start image.
-			if (this.listViewPlus1.Items.Count == 0)
+			this.Invoke((MethodInvoker)delegate
 			{
-				this.pbStart.Image = LANRONOR.Properties.Resources.start;
-				path_list.Clear();
-				flag = false;
-			}
-			// path_list is cleared only here, so folder scans made before a run accumulate until
-			// it completes.
-			if (flag)
-			{
-				path_list.Clear();
-				this.pbStart.Image = LANRONOR.Properties.Resources.start;
-				CompleteTips tips = new CompleteTips(this.filePath, "", HomeInfo.isReg, this.model, this.format)
+				// An emptied list, for example after CheckedList removed rows, shows no completion
+				// dialog. It still resets path_list and the start image.
+				if (this.listViewPlus1.Items.Count == 0)
 				{
+					this.pbStart.Image = LANRONOR.Properties.Resources.start;
+					path_list.Clear();
+					flag = false;
+				}
+				// path_list is cleared only here, so folder scans made before a run accumulate until
+				// it completes.
+				if (flag)
+				{
+					path_list.Clear();
+					this.pbStart.Image = LANRONOR.Properties.Resources.start;
+					CompleteTips tips = new CompleteTips(this.filePath, "", HomeInfo.isReg, this.model, this.format)
+					{
 
-					StartPosition = FormStartPosition.CenterScreen
-				};
-				tips.ShowDialog();
-			}
+						StartPosition = FormStartPosition.CenterScreen
+					};
+					tips.ShowDialog();
+				}
+			});
 		}
 		private void Merge(int index = 0, ListViewItem lv = null)
 		{

@@ -686,10 +686,15 @@ namespace LANRONOR
                 if (((ItemInfomation)listViewPlus1.Items[i].Tag).Status != (ListControls.StatusType)StatusType.Converted)
                     allConverted = false;
             }
+            // Conversions call this on the worker thread; Mono's Windows Forms must be touched from the
+            // window's own thread.
             if (allConverted)
             {
-                pbStart.Enabled = true;
-                listViewPlus1.Invalidate();
+                Invoke((MethodInvoker)delegate
+                {
+                    pbStart.Enabled = true;
+                    listViewPlus1.Invalidate();
+                });
             }
         }
 

@@ -96,6 +96,19 @@ namespace LANRONOR
                 case 8:
                     format = FORMAT.File2XML;
                     break;
+                // The PDF operations: as their buttons' clicks, which also set the label and images.
+                case 20:
+                    pbmerge_MouseClick(pbmerge, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    break;
+                case 21:
+                    upbFileCompress_MouseClick(upbFileCompress, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    break;
+                case 22:
+                    upbFileSplit_MouseClick(upbFileSplit, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    break;
+                case 23:
+                    upbFileArtifacts_MouseClick(upbFileArtifacts, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                    break;
             }
         }
 

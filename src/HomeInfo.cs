@@ -844,6 +844,7 @@ namespace LANRONOR
             {
                 this.ini.Write_ini("InitDir", this.txtPath.OutText, "Node");
                 this.ini.Write_ini("NcSelect", this.select.ToString(), "Node");
+                this.ini.Write_ini("NgMenu", functionStatus == 2 ? "0" : functionStatus.ToString(), "Node");
 
                 this.ini.Write_ini("by", buytype, "Node");
 
@@ -857,11 +858,11 @@ namespace LANRONOR
                 notifyIcon.Visible = false;
                 try
                 {
+                    this.Close();
                     Application.Exit();
                     Application.ExitThread();
                     Environment.Exit(0);
                     this.Dispose(true);
-                    this.Close();
                 }
                 catch
                 {

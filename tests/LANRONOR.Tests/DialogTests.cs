@@ -40,6 +40,29 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void SplitRefusedToAUserNotSignedInLeavesStartWorking()
+        {
+            string dir = Window.NewDir();
+            string pdf = Make.Pdf(Path.Combine(dir, "doc.pdf"), "first page", "second page");
+            using (var w = new Window(dir, new[] { pdf }))
+            {
+                w.WaitForPageCounts();
+                Ui.Call(w.Form, "ucOperation_MouseClick", w.Form, Ui.Left);
+                Ui.Call(w.Form, "upbFileSplit_MouseClick", w.Form, Ui.Left);
+                var shown = new List<Form>();
+                using (Ui.Answer(f => { shown.Add(f); f.DialogResult = DialogResult.OK; }))
+                {
+                    Ui.Call(w.Form, "pbStart_MouseClick", w.Form, Ui.Left);
+                    Ui.PumpUntil(() => !Ui.Get<Thread>(w.Form, "thread").IsAlive);
+                }
+                Assert.IsType<Prompt>(shown[0]);
+                Assert.Equal(2, shown.Count); // the Prompt and the sign-in message
+                Assert.True(Ui.Get<PictureBox>(w.Form, "pbStart").Enabled);
+                Assert.Equal(new[] { pdf }, Directory.GetFiles(dir, "*.pdf"));
+            }
+        }
+
+        [Fact]
         public void CustomerServiceLabelOpensTheContactDialog()
         {
             using (var w = new Window())

@@ -33,12 +33,13 @@ namespace LANRONOR.Tests
                 dir = w.Dir;
             }
             var child = Process.Start(new ProcessStartInfo("mono", $"\"{Assembly.GetExecutingAssembly().Location}\" close \"{dir}\" \"{outDir}\"") { UseShellExecute = false });
-            Assert.True(child.WaitForExit(120000));
+            Assert.True(child.WaitForExit(15000));
             Assert.Contains("NcSelect=2", File.ReadAllText(Path.Combine(dir, "Configuration.ini")));
 
             using (var next = new Window(dir, new string[0]))
             {
                 Assert.Equal(HomeInfo.FORMAT.File2EXCEL, Ui.Get<HomeInfo.FORMAT>(next.Form, "format"));
+                Assert.Equal("Excel转换成PDF", Ui.Get<Label>(next.Form, "lblTxt").Text);
                 Assert.True(Ui.Get<RadioButton>(next.Form, "rdbType2").Checked);
                 Assert.True(Ui.Get<RadioButton>(next.Form, "rdbCustomize").Checked);
                 Assert.Equal(outDir, Ui.Get<ucAddress>(next.Form, "txtPath").OutText);
@@ -61,6 +62,35 @@ namespace LANRONOR.Tests
                 }
                 Assert.Equal("File(*.pdf,*.xls,*.xlsx,*.ppt,*.pptx,*.doc,*.docx)|*.pdf;*.xls;*.xlsx;*.ppt;*.pptx;*.doc;*.docx",
                     Ui.Get<OpenFileDialog>(w.Form, "openFileDialog").Filter);
+            }
+        }
+
+        [Fact]
+        public void PdfOperationChosenLastComesBackWithItsLabelAndOptionPanel()
+        {
+            foreach (string button in new[] { "pbmerge", "upbFileCompress", "upbFileSplit", "upbFileArtifacts" })
+            {
+                string dir;
+                HomeInfo.FORMAT format;
+                string label;
+                bool panel;
+                using (var w = new Window())
+                {
+                    dir = w.Dir;
+                    Ui.Call(w.Form, "ucOperation_MouseClick", w.Form, Ui.Left);
+                    Ui.Call(w.Form, button + "_MouseClick", w.Form, Ui.Left);
+                    format = Ui.Get<HomeInfo.FORMAT>(w.Form, "format");
+                    label = Ui.Get<Label>(w.Form, "lblTxt").Text;
+                    panel = Ui.Get<Panel>(w.Form, "plSet").Visible;
+                    // As the close button writes them.
+                    File.WriteAllText(w.File("Configuration.ini"), $"[Node]\nNcSelect={Ui.Get<int>(w.Form, "select")}\nNgMenu=1\n");
+                }
+                using (var next = new Window(dir, new string[0]))
+                {
+                    Assert.Equal(format, Ui.Get<HomeInfo.FORMAT>(next.Form, "format"));
+                    Assert.Equal(label, Ui.Get<Label>(next.Form, "lblTxt").Text);
+                    Assert.Equal(panel, Ui.Get<Panel>(next.Form, "plSet").Visible);
+                }
             }
         }
 
