@@ -164,6 +164,7 @@ namespace LANRONOR
 						Aspose.Pdf.Document document;
 						document = new Aspose.Pdf.Document(filePath);
 						str2 = document.Pages.Count.ToString();
+						document.Dispose();
 					}
 					catch (Exception)
 					{
@@ -171,10 +172,13 @@ namespace LANRONOR
 						Aspose.Pdf.Document _document;
 						// The retry opens the file with FileShare.ReadWrite, so a file held open
 						// by another program can still be read when the path-based open fails.
-						cdt = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-						_document = new Aspose.Pdf.Document(cdt);
-						str2 = _document.Pages.Count.ToString();
-						cdt.Close();
+						using (cdt = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						{
+							_document = new Aspose.Pdf.Document(cdt);
+							str2 = _document.Pages.Count.ToString();
+							_document.Dispose();
+							cdt.Close();
+						}
 					}
 				}
 				else if ((extension == ".doc") || (extension == ".docx"))
@@ -186,10 +190,12 @@ namespace LANRONOR
 					}
 					catch (Exception)
 					{
-						FileStream stream2 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-						Aspose.Words.Document document3 = new Aspose.Words.Document(stream2);
-						str2 = document3.PageCount.ToString();
-						stream2.Close();
+						using (FileStream stream2 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						{
+							Aspose.Words.Document document3 = new Aspose.Words.Document(stream2);
+							str2 = document3.PageCount.ToString();
+							stream2.Close();
+						}
 					}
 				}
 				else if ((extension == ".xls") || (extension == ".xlsx"))
@@ -201,10 +207,12 @@ namespace LANRONOR
 					}
 					catch (Exception)
 					{
-						FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-						Workbook book2 = new Workbook(stream);
-						str2 = book2.Worksheets.Count.ToString();
-						stream.Close();
+						using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						{
+							Workbook book2 = new Workbook(stream);
+							str2 = book2.Worksheets.Count.ToString();
+							stream.Close();
+						}
 					}
 				}
 				else if ((extension == ".ppt") || (extension == ".pptx"))
@@ -213,13 +221,17 @@ namespace LANRONOR
 					{
 						Presentation p = new Presentation(filePath);
 						str2 = p.Slides.Count.ToString();
+						p.Dispose();
 					}
 					catch (Exception)
 					{
-						FileStream stream3 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-						Presentation presentation2 = new Presentation(stream3);
-						str2 = presentation2.Slides.Count.ToString();
-						stream3.Close();
+						using (FileStream stream3 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						{
+							Presentation presentation2 = new Presentation(stream3);
+							str2 = presentation2.Slides.Count.ToString();
+							presentation2.Dispose();
+							stream3.Close();
+						}
 					}
 				}
 				else
@@ -271,7 +283,9 @@ namespace LANRONOR
 		private void GetFolder(string filePath)
 		{
 			// The list holds both files and folder paths. Folders have no matching extension, so
-			// they fall through every filter and are never added.
+			// they fall through every filter and are never added. It is emptied first, so an
+			// earlier scan's files are not walked again.
+			path_list.Clear();
 			List<string> list = getPath(filePath);
 			bool flag = true;
 			foreach (string str in list)
@@ -1092,10 +1106,11 @@ namespace LANRONOR
 						this.outPath = outPath + @"\" + fileName;
 					}
 					// This collapses the doubled separator that appears when the chosen folder
-					// already ends in "\", such as a drive root.
+					// already ends in "\", such as a drive root. The first character is kept, so a
+					// network path keeps its leading "\\".
 					if (this.outPath.Contains(@"\\"))
 					{
-						this.outPath = this.outPath.Replace(@"\\", @"\");
+						this.outPath = this.outPath.Substring(0, 1) + this.outPath.Substring(1).Replace(@"\\", @"\");
 					}
 					ItemInfomation info2 = (ItemInfomation)item.Tag;
 					info2.FileFullConvertPath = path2;
@@ -1128,14 +1143,14 @@ namespace LANRONOR
 
 					}
 					flag = this.ConvertObj(Path.GetExtension(path2).ToLower(), item.Index, item);
-					// Only the last row's output path is kept, and the completion dialog opens
-					// that path.
-					if (i == (this.listViewPlus1.Items.Count - 1))
+					// Only the last row's output path is kept (for Merge, the first row's, which is
+					// the merged file), and the completion dialog opens that path.
+					if ((i == (this.listViewPlus1.Items.Count - 1)) || (this.format == HomeInfo.FORMAT.Merge))
 					{
 						this.filePath = info2.FileFullConvertPath;
 						if (this.filePath.Contains(@"\\"))
 						{
-							this.filePath = this.filePath.Replace(@"\\", @"\");
+							this.filePath = this.filePath.Substring(0, 1) + this.filePath.Substring(1).Replace(@"\\", @"\");
 						}
 					}
 					Thread.Sleep(500);
@@ -1168,15 +1183,17 @@ namespace LANRONOR
 		}
 		private void Merge(int index = 0, ListViewItem lv = null)
 		{
-			// The name suffix is the sum of hour, minute, second and millisecond, not a timestamp.
-			// At 10:20:30.400 it is 460, and different times can collide and overwrite each other.
-			string str = "PDF合并_" + (((DateTime.Now.Hour + DateTime.Now.Minute) + DateTime.Now.Second) + DateTime.Now.Millisecond).ToString();
+			// The name suffix is a timestamp to the millisecond, so merges made at different times
+			// get different names.
+			string str = "PDF合并_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
 			string str2 = this.txtPath.OutText + @"\" + str + ".pdf";
+			List<Aspose.Pdf.Document> sources = new List<Aspose.Pdf.Document>();
 			using (Aspose.Pdf.Document document = new Aspose.Pdf.Document())
 			{
 				for (int i = 0; i < this.listViewPlus1.Items.Count; i++)
 				{
 					Aspose.Pdf.Document document2 = new Aspose.Pdf.Document(((ItemInfomation)this.listViewPlus1.Items[i].Tag).FileFullPath);
+					sources.Add(document2);
 					// Non-members keep only the first pageSizeNum pages of each source. With a
 					// limit of 3 and 5 pages, pages {4, 5} are deleted. Numbering is 1-based.
 					if (!HomeInfo.isReg)
@@ -1206,6 +1223,8 @@ namespace LANRONOR
 				this.UpdateLstState(lv);
 				document.Save(str2);
 			}
+			// The sources are released once the merged file is written.
+			sources.ForEach(d => d.Dispose());
 		}
 		public void SetObj()
 		{

@@ -174,12 +174,11 @@ namespace LANRONOR
                                                     outPath += ExtType;
                                                     if (File.Exists(outPath))
                                                     {
-                                                        // The collision suffix is the sum of hour, minute,
-                                                        // second and millisecond, so it ranges from 0 to
-                                                        // 1140. For example, 14:30:15.250 gives "_309". This
+                                                        // The collision suffix is a timestamp to the
+                                                        // millisecond, for example "_20240105143015250". This
                                                         // branch also reassigns outPath, so the suffix
                                                         // carries into later uses of outPath in this call.
-                                                        outPath = outPath_1 + "_" + (DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond).ToString() + ExtType;
+                                                        outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ExtType;
                                                     }
                                                     DownloadFile(url, outPath, lv.Index);
                                                     ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -213,6 +212,7 @@ namespace LANRONOR
                                 }
                                 catch (Exception ex)
                                 {
+                                    throw;
                                 }
                             }
                         }
@@ -346,6 +346,7 @@ namespace LANRONOR
                                 }
                                 catch (Exception ex)
                                 {
+                                    throw;
                                 }
                             }
                             else if (fileType.ToLower() == ".ppt" || fileType.ToLower() == ".pptx")
@@ -566,7 +567,7 @@ namespace LANRONOR
         /// <summary>
         /// Thread entry for the HTML save. For unregistered users it first drops every page after
         /// pageSizeNum, then writes HTML next to outPath. Exceptions are swallowed, so the polling
-        /// loop in FileToHTML is the only way progress is seen.
+        /// loop in FileToHTML is the only way progress is seen, and FileToHTML looks for the file.
         /// </summary>
         private void pdf_to_html_callback(object obj)
         {
@@ -604,7 +605,7 @@ namespace LANRONOR
         /// <summary>
         /// Converts a Word file into an Aspose PDF built in memory, then saves it as totype. With
         /// totype "jpg", or any other unmatched value, nothing is written and the in-memory PDF is
-        /// returned for a later stage. Returns null if the loop setup fails.
+        /// returned for a later stage. An error is passed on to ConvertObj.
         /// </summary>
         private Aspose.Pdf.Document DocToPDF_Othes(int index = 0, ListViewItem lv = null, string suffix = "", string totype = "")
         {
@@ -615,7 +616,7 @@ namespace LANRONOR
             outPath += suffix;
             if (File.Exists(outPath))
             {
-                outPath = outPath_1 + "_" + (DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond).ToString() + suffix;
+                outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
 
             }
 
@@ -664,25 +665,16 @@ namespace LANRONOR
                 bool flag = false;
 
                 MemoryStream memoryStream;
-                // The page bounds are used as zero-based indexes into doc.ChildNodes, the
-                // document's top-level nodes. The loop walks nodes, not rendered pages. Each node
-                // is rendered to PDF separately and its pages are appended.
+                // The document is rendered to PDF once, and the page bounds pick its pages: page
+                // i + 1 on each pass, the pages the page count column counts.
+                memoryStream = new MemoryStream();
+                doc.Save(memoryStream, Aspose.Words.SaveFormat.Pdf);
+                Aspose.Pdf.Document pdfdocNew = new Aspose.Pdf.Document(memoryStream);
                 for (int i = sP - 1, k = 1; i < eP; i++, k++)
                 {
                     try
                     {
-                        if (doc.ChildNodes[i] != null)
-                        {
-                            memoryStream = new MemoryStream();
-                            var docNew = new Document();
-                            // Removes the default first child of the new document, so only the
-                            // imported node remains.
-                            docNew.ChildNodes.RemoveAt(0);
-                            docNew.AppendChild(docNew.ImportNode(doc.ChildNodes[i], true, ImportFormatMode.KeepSourceFormatting));
-                            docNew.Save(memoryStream, Aspose.Words.SaveFormat.Pdf);
-                            Aspose.Pdf.Document pdfdocNew = new Aspose.Pdf.Document(memoryStream);
-                            pdfdoc.Pages.Add(pdfdocNew.Pages);
-                        }
+                        pdfdoc.Pages.Add(pdfdocNew.Pages[i + 1]);
                     }
                     catch (Exception ex)
                     {
@@ -703,8 +695,7 @@ namespace LANRONOR
                 {
                     if (!isReg)
                     {
-                        // The limit is applied again after the import, because one node can render
-                        // to many PDF pages.
+                        // The limit is applied again after the import.
                         for (int i = pdfdoc.Pages.Count; i > pageSizeNum && i > 0; i--)
                         {
                             pdfdoc.Pages.Delete(i);
@@ -738,7 +729,7 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
             return pdfdoc;
         }
@@ -842,9 +833,9 @@ namespace LANRONOR
                 catch (Exception ex)
                 {
                 }
-                // Only equality ends the loop. A count of 1 or less never equals a counter that
-                // starts at 1 and only grows, except when count is exactly 1.
-                if (num == count)
+                // The loop ends when the counter reaches the page count, or when the save thread
+                // has ended, whether it wrote the file or failed.
+                if (num >= count || !th.IsAlive)
                 {
                     break;
                 }
@@ -867,7 +858,7 @@ namespace LANRONOR
                 do
                 {
                     //判断转HTML过程中是否已经出现style.css文件,优化进度条.
-                } while (Directory.GetFiles(outPath + "_files", "style.css").Length == 0);
+                } while (Directory.GetFiles(outPath + "_files", "style.css").Length == 0 && th.IsAlive);
                 flag = true;
 
                 if (flag)
@@ -877,6 +868,12 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
+            }
+            // A save that failed wrote no file; ConvertObj reports it.
+            th.Join();
+            if (!File.Exists(obj.outPath))
+            {
+                throw new IOException(obj.outPath);
             }
             UpdateLstState(lv);
         }
@@ -891,13 +888,13 @@ namespace LANRONOR
 
         private void FiletToTXT(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convettype = "pdf")
         {
-            // Same collision rule as elsewhere: an existing .txt gets the summed-time suffix.
+            // Same collision rule as elsewhere: an existing .txt gets the timestamp suffix.
             string outPath_1 = outPath;
             outPath += ".txt";
 
             if (File.Exists(outPath))
             {
-                outPath = outPath_1 + "_" + (DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond).ToString() + ".txt";
+                outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".txt";
             }
 
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -1144,12 +1141,13 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
+                throw;
             }
             finally
             {
 
-                // Reaches 100 even when optimizing or saving failed, because the exception is
-                // swallowed above.
+                // Reaches 100 even when optimizing or saving failed; that error is passed on to
+                // ConvertObj, which reports it.
                 listViewPlus1.SetStausPV(lv.Index, 100);
             }
             UpdateLstState(lv);

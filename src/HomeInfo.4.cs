@@ -138,12 +138,11 @@ namespace LANRONOR
                         doc.Pages[i].Artifacts.Delete(j);
                     }
                 }
-                // A failed delete or save is swallowed; the item still gets 100% and is marked
-                // done, even though no output may exist.
+                // A failed delete or save is passed on to ConvertObj, which reports it.
                 doc.Save(outPath);
             }
-            catch (Exception ex) { }
-            finally { listViewPlus1.SetStausPV(lv.Index, 100); }
+            catch (Exception ex) { throw; }
+            finally { listViewPlus1.SetStausPV(lv.Index, 100); pdfDocument.Dispose(); }
             // This is reached on the success path only; the Cancel branch returns before it.
             UpdateLstState(lv);
         }
@@ -208,8 +207,8 @@ namespace LANRONOR
                 string[] p = pp.Split(';');
                 for (int i = 0; i < p.Length; i++)
                 {
-                    // Each group is parsed on its own; an empty parse leaves doc holding the
-                    // previous group's pages, and those are saved again under this group's name.
+                    // Each group is parsed on its own; a group that parses to no pages writes no
+                    // file.
                     pdflist = GetPage(p[i]);
                     try
                     {
@@ -220,14 +219,14 @@ namespace LANRONOR
                             {
                                 Aspose.Pdf.Page pageitem = pdfDocument.Pages[page]; doc.Pages.Add(pageitem);
                             }
+                            // The recorded converted path is the base outPath, not each part's file
+                            // name, because several files come out of one input.
+                            path = outPath + string.Format("[分割{0}].pdf", (i + 1).ToString());
+                            ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
+                            doc.Save(path);
                         }
-                        // The recorded converted path is the base outPath, not each part's file
-                        // name, because several files come out of one input.
-                        path = outPath + string.Format("[分割{0}].pdf", (i + 1).ToString());
-                        ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
-                        doc.Save(path);
                     }
-                    catch (Exception ex) { }
+                    catch (Exception ex) { throw; }
                     finally { listViewPlus1.SetStausPV(lv.Index, 100); }
                 }
             }
@@ -266,6 +265,7 @@ namespace LANRONOR
                     }
                 }
             }
+            pdfDocument.Dispose();
             UpdateLstState(lv);
         }
 
@@ -275,13 +275,12 @@ namespace LANRONOR
         private void PDFToOffice(string fileType = null, int index = 0, ListViewItem lv = null, string suffix = "", string model = "2")
         {
             string outPathTemp = outPath;
-            // outPath gets the target extension. If that file already exists, the hour, minute,
-            // second and millisecond are added together as a numeric tag, for example 10+5+3+200 =
-            // 218. This sum can repeat, so it does not promise a unique name.
+            // outPath gets the target extension. If that file already exists, a timestamp to the
+            // millisecond is added, for example "_20240105100503200".
             outPath += suffix;
             if (File.Exists(outPath))
             {
-                outPath = outPathTemp + "_" + (DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond).ToString() + suffix;
+                outPath = outPathTemp + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
 
@@ -638,15 +637,14 @@ namespace LANRONOR
                                         {
                                             //移除项
                                             int pcount = 1;
-                                            for (int i = 0; i < listViewPlus1.Items.Count; i++)
+                                            for (int i = listViewPlus1.Items.Count - 1; i >= 0; i--)
                                             {
                                                 int.TryParse(listViewPlus1.Items[i].SubItems[2].Text, out pcount);
                                                 if (pcount > 500)
                                                 {
                                                     lstviews.Remove(((ItemInfomation)listViewPlus1.Items[i].Tag).FileFullPath);
-                                                    // Removing inside a forward loop shifts the items
-                                                    // that follow, so the item right after a removed one
-                                                    // is not checked.
+                                                    // The loop runs from the last item down, so a
+                                                    // removal shifts only items already checked.
                                                     listViewPlus1.RemoveFile(i);
                                                 }
                                             }
@@ -775,7 +773,7 @@ namespace LANRONOR
                                 }
                             }
                         }
-                        catch (Exception ex) { }
+                        catch (Exception ex) { throw; }
                     }
                 // The goto from the local paths lands here; pdfDocument is freed explicitly, and
                 // the using block then disposes it again.
@@ -815,11 +813,12 @@ namespace LANRONOR
                     case ".epub":
                         sf = Aspose.Pdf.SaveFormat.Epub; break;
                 }
+                Aspose.Pdf.Document pdfDocument = null;
                 while (dr == DialogResult.OK && isTrue)
                 {
                     try
                     {
-                        Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, pass.new_password);
+                        pdfDocument = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, pass.new_password);
 
                         int firstpage = 1;
                         int lastpage = pdfDocument.Pages.Count;
@@ -962,6 +961,7 @@ namespace LANRONOR
                         #endregion
                     }
                     catch (Aspose.Pdf.InvalidPasswordException) { dr = pass.ShowDialog(); }
+                    finally { if (pdfDocument != null) pdfDocument.Dispose(); }
                 }
                 // As above, only Cancel drops the file. A correct password continues to
                 // UpdateLstState below.
@@ -991,10 +991,11 @@ namespace LANRONOR
             catch (Exception ex)
             {
                 // Any other error switches the program to local model "2" for good, by way of the
-                // ini file, and the item is still marked done.
+                // ini file, and is passed on to ConvertObj, which reports it.
                 rdbModel2.Checked = true;
                 model = "2";
                 ini.Write_ini("model", "2", "Node");
+                throw;
             }
             UpdateLstState(lv);
         }

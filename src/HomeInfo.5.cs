@@ -46,6 +46,7 @@ namespace LANRONOR
                 myprocess.Start();
                 myprocess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 myprocess.BeginErrorReadLine();
+                myprocess.BeginOutputReadLine();
                 myprocess.WaitForExit();
                 
                 myprocess.Close();
@@ -88,10 +89,8 @@ namespace LANRONOR
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
-                // The stamp is the sum of hour, minute, second and millisecond, not a timestamp.
-                // For 10:20:30.400 it is 10+20+30+400 = 460, so different times can give the same
-                // name and an existing file can still be overwritten.
-                outPath = _outPath + "_" + ((DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond)).ToString() + suffix;
+                // The stamp is a timestamp to the millisecond, for example 20240105102030400.
+                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             if (doc == null)
             {
@@ -157,6 +156,18 @@ namespace LANRONOR
                     doc.Save(outPath);
                    
                     Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(outPath);
+                    // A chosen range keeps only its pages, startPage to endPage.
+                    if (startPage > 1 || endPage < pdfDocument.Pages.Count)
+                    {
+                        for (int i = pdfDocument.Pages.Count; i > 0; i--)
+                        {
+                            if (i < startPage || i > endPage)
+                            {
+                                pdfDocument.Pages.Delete(i);
+                            }
+                        }
+                        pdfDocument.Save(outPath);
+                    }
                     listViewPlus1.SetStausPV(lv.Index, 100);
                     
                     return pdfDocument;
@@ -164,7 +175,7 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
         }
         private Aspose.Pdf.Document XlsToPDF(int index = 0, ListViewItem lv = null, string suffix = "", string totype = "")
@@ -176,7 +187,10 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
-                Xls = new Workbook(new FileStream(((ItemInfomation)lv.Tag).FileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                using (FileStream file = new FileStream(((ItemInfomation)lv.Tag).FileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    Xls = new Workbook(file);
+                }
             }
 
             int page = 100;
@@ -196,7 +210,7 @@ namespace LANRONOR
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
-                outPath = _outPath + "_" + ((DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond)).ToString() + suffix;
+                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
 
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -302,7 +316,7 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
-                return null;
+                throw;
             }
         }
         private Aspose.Pdf.Document PptToPDF(int index = 0, ListViewItem lv = null, string suffix = "", string totype = "")
@@ -314,13 +328,16 @@ namespace LANRONOR
             }
             catch (Exception ex)
             {
-                pre = new Aspose.Slides.Presentation(new FileStream(((ItemInfomation)lv.Tag).FileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+                using (FileStream file = new FileStream(((ItemInfomation)lv.Tag).FileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    pre = new Aspose.Slides.Presentation(file);
+                }
             }
             string _outPath = outPath;
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
-                outPath = _outPath + "_" + ((DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond)).ToString() + suffix;
+                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             int page = 100;
             int startPage = 1;
@@ -388,8 +405,7 @@ namespace LANRONOR
                         document.Pages.Delete(i);
                     }
                 }
-                // The source presentation is disposed of only on the success path; if an exception
-                // leads to the catch, it is not released.
+                // The source presentation is disposed of here, or in the catch on an error.
                 pre.Dispose();
                 switch (totype)
                 {
@@ -410,7 +426,8 @@ namespace LANRONOR
             }
             catch
             {
-                return null;
+                pre.Dispose();
+                throw;
             }
         }
         private void IMGToPDF(string fileType = null, int index = 0, ListViewItem lv = null)
@@ -421,7 +438,7 @@ namespace LANRONOR
                 outPath = outPath + ".pdf";
                 if (File.Exists(outPath))
                 {
-                    outPath = _outPath + "_" + ((DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond)).ToString() + ".pdf";
+                    outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
                 }
                 string _path = Path.GetDirectoryName(outPath);
                 ((ItemInfomation)lv.Tag).FileFullConvertPath = _path + "\\" + Path.GetFileNameWithoutExtension(listViewPlus1.Items[listViewPlus1.Items.Count - 1].SubItems[1].Text) + ".pdf";
@@ -446,14 +463,12 @@ namespace LANRONOR
                             Aspose.Pdf.Page pages = doc.Pages.Add();
                             FileStream fileimage = new FileStream(((ItemInfomation)listViewPlus1.Items[i].Tag).FileFullPath, FileMode.Open, FileAccess.Read);
                             byte[] byimg = new byte[fileimage.Length];
-                            // The whole file is read into memory before Bitmap reads from the same
-                            // stream. After this read the stream position is at the end, so Bitmap
-                            // depends on its own handling of the stream.
+                            // The whole file is read into memory, and Bitmap reads that copy.
                             fileimage.Read(byimg, 0, int.Parse(fileimage.Length.ToString()));
                             MemoryStream memoryStream = new MemoryStream(byimg);
                             // The Bitmap is used only for its pixel width and height, which become
                             // the page size in points.
-                            Bitmap img = new Bitmap(fileimage);
+                            Bitmap img = new Bitmap(memoryStream);
                             fileimage.Close();
                             fileimage.Dispose();
                             // set the margin to 0
@@ -492,7 +507,7 @@ namespace LANRONOR
                     byte[] byimg = new byte[fileimage.Length];
                     fileimage.Read(byimg, 0, int.Parse(fileimage.Length.ToString()));
                     MemoryStream memoryStream = new MemoryStream(byimg);
-                    Bitmap img = new Bitmap(fileimage);
+                    Bitmap img = new Bitmap(memoryStream);
                     fileimage.Close();
                     fileimage.Dispose();
                     // set the margin to 0
@@ -522,7 +537,7 @@ namespace LANRONOR
             }
             catch
             {
-                return;
+                throw;
             }
         }
         private void TXTToPDF(string fileType = null, int index = 0, ListViewItem lv = null)
@@ -533,7 +548,7 @@ namespace LANRONOR
                 outPath = outPath + ".pdf";
                 if (File.Exists(outPath))
                 {
-                    outPath = _outPath + "_" + ((DateTime.Now.Hour + DateTime.Now.Minute + DateTime.Now.Second + DateTime.Now.Millisecond)).ToString() + ".pdf";
+                    outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
                 }
                 string _path = Path.GetDirectoryName(outPath);
                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -545,13 +560,13 @@ namespace LANRONOR
                 // All the text is written as one run without page-range handling, so the page
                 // setting of a text item has no effect.
                 builder.Write(tr.ReadToEnd());
-                doc.Save(outPath, Aspose.Words.SaveFormat.Pdf);
                 tr.Close();
+                doc.Save(outPath, Aspose.Words.SaveFormat.Pdf);
                 UpdateLstState(lv);
             }
             catch
             {
-                return;
+                throw;
             }
         }
 
@@ -991,10 +1006,11 @@ namespace LANRONOR
             {
                 dirPath = info.FileFullConvertPath;  
                 // Doubled separators from path concatenation are collapsed to single ones, so the
-                // /select argument gets a plain path.
+                // /select argument gets a plain path. The first character is kept, so a network
+                // path keeps its leading "\\".
                 if (dirPath.Contains(@"\\"))
                 {
-                    dirPath = dirPath.Replace(@"\\", @"\");
+                    dirPath = dirPath.Substring(0, 1) + dirPath.Substring(1).Replace(@"\\", @"\");
                 }
             }
             try

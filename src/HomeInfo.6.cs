@@ -71,17 +71,21 @@ namespace LANRONOR
         {
             switch (select)
             {
+                // 9, 10 and 11 (Word, PowerPoint, Excel to PDF) are the Word, PowerPoint and Excel
+                // functions, which ConvertObj runs towards PDF in the file-to-PDF menu.
                 case 1:
                 case 9:
                     format = FORMAT.File2WORD;
                     break;
                 case 2:
+                case 11:
                     format = FORMAT.File2EXCEL;
                     break;
                 case 3:
                     format = FORMAT.File2IMG;
                     break;
                 case 4:
+                case 10:
                     format = FORMAT.File2PPT;
                     break;
                 case 5:

@@ -299,7 +299,8 @@ namespace LANRONOR
                 {
                     while (this._isProgressBarThreadActive)
                     {
-                        long curProgressValue = this._totalDownloadedByte * 100 / this._totalBytes;
+                        // A download of unknown (or no) length shows 0 until it is done.
+                        long curProgressValue = this._totalBytes > 0 ? this._totalDownloadedByte * 100 / this._totalBytes : 0;
                         if (curProgressValue >= 100)
                         {
                             curProgressValue = 100;
@@ -347,6 +348,15 @@ namespace LANRONOR
             }
             catch (System.Exception)
             {
+                // A failed download or install stops the progress thread and brings the tool's
+                // button back, with the message its click gives when the tool does not open.
+                this._isProgressBarThreadActive = false;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    progressBar3.Visible = false;
+                    ucHuifu.Visible = true;
+                    MessageBox.Show("打开失败，请检查网络！");
+                });
             }
         }
         private void DownloadCompressionFile(string url, string filename)
@@ -368,7 +378,8 @@ namespace LANRONOR
                 {
                     while (this._isProgressBarThreadActive)
                     {
-                        long curProgressValue = this._totalDownloadedByte * 100 / this._totalBytes;
+                        // A download of unknown (or no) length shows 0 until it is done.
+                        long curProgressValue = this._totalBytes > 0 ? this._totalDownloadedByte * 100 / this._totalBytes : 0;
                         if (curProgressValue >= 100)
                         {
                             curProgressValue = 100;
@@ -416,6 +427,15 @@ namespace LANRONOR
             }
             catch (System.Exception)
             {
+                // A failed download or install stops the progress thread and brings the tool's
+                // button back, with the message its click gives when the tool does not open.
+                this._isProgressBarThreadActive = false;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    progressBar1.Visible = false;
+                    ucCompression.Visible = true;
+                    MessageBox.Show("打开 文件压缩失败！");
+                });
             }
         }
         private void DownloadVideoFile(string url, string filename)
@@ -437,7 +457,8 @@ namespace LANRONOR
                 {
                     while (this._isProgressBarThreadActive)
                     {
-                        long curProgressValue = this._totalDownloadedByte * 100 / this._totalBytes;
+                        // A download of unknown (or no) length shows 0 until it is done.
+                        long curProgressValue = this._totalBytes > 0 ? this._totalDownloadedByte * 100 / this._totalBytes : 0;
                         if (curProgressValue >= 100)
                         {
                             curProgressValue = 100;
@@ -485,6 +506,15 @@ namespace LANRONOR
             }
             catch (System.Exception)
             {
+                // A failed download or install stops the progress thread and brings the tool's
+                // button back, with the message its click gives when the tool does not open.
+                this._isProgressBarThreadActive = false;
+                this.Invoke((MethodInvoker)delegate
+                {
+                    progressBar2.Visible = false;
+                    ucVideo.Visible = true;
+                    MessageBox.Show("打开 视频转换器失败！");
+                });
             }
         }
         private void btnComper_MouseClick(object sender, MouseEventArgs e)
@@ -583,6 +613,7 @@ namespace LANRONOR
             e.Graphics.DrawLine(pen, 0, 0, panel.Width, 0);
             e.Graphics.DrawLine(pen, panel.Width - 1, panel.Height - 1, 0, panel.Height - 1);
             e.Graphics.DrawLine(pen, panel.Width - 1, panel.Height - 1, panel.Width - 1, 0);
+            pen.Dispose();
         }
         private void pl_tag_show_MouseEnter(object sender, EventArgs e)
         {
@@ -782,6 +813,8 @@ namespace LANRONOR
         }
         public void DownloadFile(string URL, string filename, int index)
         {
+            Stream st = null;
+            Stream so = null;
             try
             {
                 float percent = 0;
@@ -789,8 +822,8 @@ namespace LANRONOR
                 Myrq.Timeout = 3000000;
                 HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
                 Int64 totalBytes = myrp.ContentLength;
-                Stream st = myrp.GetResponseStream();
-                Stream so = new FileStream(filename, FileMode.Create);
+                st = myrp.GetResponseStream();
+                so = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
                 int osize = st.Read(by, 0, (int)by.Length);
@@ -810,6 +843,9 @@ namespace LANRONOR
             }
             catch (System.Exception ex)
             {
+                // The streams are closed before the error is passed on.
+                if (so != null) so.Close();
+                if (st != null) st.Close();
                 throw;
             }
         }

@@ -3,8 +3,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using DocumentFormat.OpenXml.Packaging;
 using ListControls;
 using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace LANRONOR.Tests
 {
@@ -209,13 +211,61 @@ namespace LANRONOR.Tests
             }
         }
 
-        [Fact]
-        public void ChosenSheetsAndSlidesAreTheOnesConverted()
+        /// <summary>A .docx of one section, its pages parted by page breaks.</summary>
+        private static string OneSection(string name, params string[] pages)
         {
-            using (var w = new Window(Input("range.xlsx", "Apple", "Banana", "Cherry"), Input("range.pptx", "Apple", "Banana", "Cherry")))
+            string path = Path.Combine(Dir, name);
+            using (var doc = WordprocessingDocument.Create(path, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            {
+                var body = new W.Body();
+                for (int i = 0; i < pages.Length; i++)
+                {
+                    var run = new W.Run();
+                    if (i > 0)
+                    {
+                        run.Append(new W.Break { Type = W.BreakValues.Page });
+                    }
+                    run.Append(new W.Text(pages[i]));
+                    body.Append(new W.Paragraph(run));
+                }
+                doc.AddMainDocumentPart().Document = new W.Document(body);
+            }
+            return path;
+        }
+
+        [Fact]
+        public void ChosenPagesSheetsAndSlidesAreTheOnesConverted()
+        {
+            using (var w = new Window(Input("range.xlsx", "Apple", "Banana", "Cherry"), Input("range.pptx", "Apple", "Banana", "Cherry"),
+                Input("range.docx", "Apple", "Banana", "Cherry"), OneSection("section.docx", "Apple", "Banana", "Cherry")))
             {
                 Assert.Equal(new[] { "Banana", "Cherry" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2EXCEL, 1, pages: "2-3")));
                 Assert.Equal(new[] { "Banana", "Cherry" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2PPT, 1, pages: "2-3", index: 1)));
+                Assert.Equal(new[] { "Banana", "Cherry" }, Make.PdfText(Convert(w, HomeInfo.FORMAT.File2WORD, 1, pages: "2-3", index: 2)));
+                Assert.Equal(new[] { "Banana", "Cherry" }, Text(Convert(w, HomeInfo.FORMAT.File2EXCEL, 0, pages: "2-3", index: 3)));
+            }
+        }
+
+        [Fact]
+        public void UnreadableFileForTheOnlineServiceIsReportedAsAFailure()
+        {
+            File.WriteAllText(Path.Combine(Dir, "broken.xlsx"), "not a workbook");
+            File.WriteAllText(Path.Combine(Dir, "broken.docx"), "not a document");
+            using (var w = new Window(Path.Combine(Dir, "broken.xlsx"), Path.Combine(Dir, "broken.docx")))
+            {
+                w.WaitForPageCounts();
+                HomeInfo.isReg = false;
+                Ui.Set(w.Form, "functionStatus", 0);
+                var said = new System.Collections.Generic.List<string>();
+                using (Ui.Answer(f => { said.Add(f.Text); f.Close(); }))
+                {
+                    Ui.Set(w.Form, "format", HomeInfo.FORMAT.File2WORD);
+                    Assert.False(w.Convert(0));
+                    Ui.Set(w.Form, "format", HomeInfo.FORMAT.File2EXCEL);
+                    Assert.False(w.Convert(1));
+                }
+                // ConvertObj's error message, once for each.
+                Assert.Equal(new[] { "联系客服QQ：123456789", "联系客服QQ：123456789" }, said);
             }
         }
 

@@ -215,6 +215,25 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void MergeRunOffersTheMergedFileInItsCompletionDialog()
+        {
+            using (var w = Listing(d => Make.Pdf(Path.Combine(d, "b.pdf"), "b one"), d => Make.Pdf(Path.Combine(d, "a.pdf"), "a one")))
+            {
+                Ui.Call(w.Form, "ucOperation_MouseClick", w.Form, Ui.Left);
+                Ui.Call(w.Form, "pbmerge_MouseClick", w.Form, Ui.Left);
+                Ui.Get<ucAddress>(w.Form, "txtPath").OutText = w.Dir;
+                var shown = new System.Collections.Generic.List<Form>();
+                using (Ui.Answer(f => { shown.Add(f); f.DialogResult = DialogResult.OK; }))
+                {
+                    Ui.Call(w.Form, "pbStart_MouseClick", w.Form, Ui.Left);
+                    Ui.PumpUntil(() => !Ui.Get<System.Threading.Thread>(w.Form, "thread").IsAlive);
+                }
+                Assert.IsType<CompleteTips>(shown.Last());
+                Assert.Equal(new[] { "b one", "a one" }, Make.PdfText(Ui.Get<string>(w.Form, "filePath")));
+            }
+        }
+
+        [Fact]
         public void CompressWritesASmallerPdfWithTheSameText()
         {
             string input = null;
@@ -303,6 +322,47 @@ namespace LANRONOR.Tests
             {
                 Assert.Equal("前1页", w.List.Items[0].SubItems[3].Text);
                 Assert.Equal("alpha page one", WordText(Run(w, HomeInfo.FORMAT.File2WORD, member: false)[0]));
+            }
+        }
+
+        /// <summary>
+        /// Converts the first row as Run does, but on a thread of its own as WorkThread does, with the output in outDir
+        /// (beside the source when null); asserts that ConvertObj returned false and returns the captions shown.
+        /// </summary>
+        private static string Fails(Window w, HomeInfo.FORMAT format, string outDir)
+        {
+            Ui.Call(Ui.Get<object>(w.Form, "ini"), "Write_ini", "model", "2", "Node");
+            Ui.Set(w.Form, "format", format);
+            Ui.Set(w.Form, "functionStatus", 0);
+            HomeInfo.isReg = true;
+            bool converted = true;
+            string said = "";
+            using (Ui.Answer(f => { said += f.Text; f.Close(); }))
+            {
+                var worker = new System.Threading.Thread(() => converted = w.Convert(0, outDir)) { IsBackground = true };
+                worker.Start();
+                Ui.PumpUntil(() => !worker.IsAlive);
+            }
+            Assert.False(converted);
+            return said;
+        }
+
+        [Fact]
+        public void FailedConversionsAndOperationsSaySoAndAreNotReportedAsDone()
+        {
+            // ConvertObj's error message.
+            const string error = "联系客服QQ：123456789";
+            using (var w = Listing(d => { File.WriteAllText(Path.Combine(d, "in.pdf"), "not a PDF"); return Path.Combine(d, "in.pdf"); }))
+            {
+                Assert.Equal(error, Fails(w, HomeInfo.FORMAT.File2WORD, null));
+            }
+            string missing = Path.Combine(Path.GetTempPath(), "missing-" + Guid.NewGuid().ToString("N"));
+            using (var w = Pdf(Three))
+            {
+                foreach (HomeInfo.FORMAT format in new[] { HomeInfo.FORMAT.File2HTML, HomeInfo.FORMAT.Artifacts, HomeInfo.FORMAT.Compress })
+                {
+                    Assert.Equal(error, Fails(w, format, missing));
+                }
             }
         }
 

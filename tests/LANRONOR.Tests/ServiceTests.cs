@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
@@ -71,6 +72,13 @@ namespace LANRONOR.Tests
                     Assert.Contains("first page", text);
                     Assert.DoesNotContain("second", text);
                 }
+                // The converted file cannot be written into a folder that is not there: ConvertObj's error message.
+                var said = new List<string>();
+                using (Ui.Answer(f => { said.Add(f.Text); f.Close(); }))
+                {
+                    Assert.False(w.Convert(0, Path.Combine(dir, "missing")));
+                }
+                Assert.Equal(new[] { "联系客服QQ：123456789" }, said);
             }
         }
 
@@ -200,20 +208,81 @@ namespace LANRONOR.Tests
             }
         }
 
+        /// <summary>
+        /// Clicks a companion tool's button and waits until the button is back: here the downloaded placeholder
+        /// installer cannot run, which the button's message says. Returns the download and the messages.
+        /// </summary>
+        private static string Download(Window w, string click, string bar, string button, List<string> said)
+        {
+            using (Ui.Answer(f => { said.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text); f.Close(); }))
+            {
+                Ui.Call(w.Form, click, w.Form, Ui.Left);
+                Assert.True(Ui.Get<ProgressBar>(w.Form, bar).Visible);
+                Ui.PumpUntil(() => Ui.Get<Control>(w.Form, button).Visible);
+            }
+            Assert.Equal(100, Ui.Get<ProgressBar>(w.Form, bar).Value);
+            Assert.False(Ui.Get<ProgressBar>(w.Form, bar).Visible);
+            return Ui.Get<string>(w.Form, "_downloadFile");
+        }
+
         [Fact]
         public void CompanionToolThatIsNotInstalledIsDownloadedWithItsProgressBar()
         {
             using (var w = new Window())
             {
-                var bar = Ui.Get<ProgressBar>(w.Form, "progressBar1");
-                Ui.Call(w.Form, "btnComper_MouseClick", w.Form, Ui.Left);
-                Assert.True(bar.Visible);
-                Ui.PumpUntil(() => bar.Value == 100);
-                string installer = Ui.Get<string>(w.Form, "_downloadFile");
-                Ui.PumpUntil(() => File.Exists(installer));
-                Assert.True(new FileInfo(installer).Length > 0);
+                var said = new List<string>();
+                string installer = Download(w, "btnComper_MouseClick", "progressBar1", "ucCompression", said);
+                Assert.Equal(2 * 1024 * 1024, new FileInfo(installer).Length);
+                Assert.Single(said);
                 File.Delete(installer);
             }
+        }
+
+        [Fact]
+        public void CompanionToolSentWithoutALengthIsDownloadedToo()
+        {
+            // A service of its own: the tool's address, then the file in three chunks with no length, 300 ms apart.
+            string url = $"http://127.0.0.1:{ServiceStandIn.FreePort()}/";
+            var listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        HttpListenerContext ctx = listener.GetContext();
+                        using (Stream os = ctx.Response.OutputStream)
+                        {
+                            if (ctx.Request.Url.AbsolutePath == "/product")
+                            {
+                                byte[] reply = Encoding.UTF8.GetBytes(url + "files/ocr360.exe");
+                                os.Write(reply, 0, reply.Length);
+                                continue;
+                            }
+                            ctx.Response.SendChunked = true;
+                            for (int i = 0; i < 3; i++, Thread.Sleep(300))
+                            {
+                                os.Write(new byte[1000], 0, 1000);
+                                os.Flush();
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The listener is stopped at the end of the test.
+                }
+            }) { IsBackground = true }.Start();
+            Common.ServiceUrl = url;
+            using (var w = new Window())
+            {
+                string installer = Download(w, "ucMerge2_MouseClick", "progressBar3", "ucHuifu", new List<string>());
+                Assert.Equal(3000, new FileInfo(installer).Length);
+                File.Delete(installer);
+            }
+            listener.Stop();
         }
     }
 }

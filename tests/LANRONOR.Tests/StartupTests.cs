@@ -95,6 +95,21 @@ namespace LANRONOR.Tests
         }
 
         [Fact]
+        public void SavedPowerPointAndExcelToPdfChoicesComeBackAsThoseFunctions()
+        {
+            foreach (var saved in new[] { new { select = 10, format = HomeInfo.FORMAT.File2PPT, label = "PPT转换成PDF" }, new { select = 11, format = HomeInfo.FORMAT.File2EXCEL, label = "Excel转换成PDF" } })
+            {
+                string dir = Window.NewDir();
+                File.WriteAllText(Path.Combine(dir, "Configuration.ini"), $"[Node]\nNcSelect={saved.select}\nNgMenu=1\n");
+                using (var w = new Window(dir, new string[0]))
+                {
+                    Assert.Equal(saved.format, Ui.Get<HomeInfo.FORMAT>(w.Form, "format"));
+                    Assert.Equal(saved.label, Ui.Get<Label>(w.Form, "lblTxt").Text);
+                }
+            }
+        }
+
+        [Fact]
         public void MinimisingShowsTheTrayIconAndItsClickRestoresTheWindow()
         {
             // Xvfb has no window manager to minimise a window; openbox (installed by .ci/run) is one.

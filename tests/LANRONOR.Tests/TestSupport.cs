@@ -87,12 +87,12 @@ namespace LANRONOR.Tests
         public void WaitForPageCounts() =>
             Ui.PumpUntil(() => List.Items.Cast<ListViewItem>().All(i => i.SubItems[2].Text != "正在读取" && i.SubItems[2].Text != ""));
 
-        /// <summary>Converts one row as WorkThread does (output beside the source, fm "0") and returns ConvertObj's result.</summary>
-        public bool Convert(int row)
+        /// <summary>Converts one row as WorkThread does (output beside the source, fm "0", or in outDir) and returns ConvertObj's result.</summary>
+        public bool Convert(int row, string outDir = null)
         {
             ListViewItem item = List.Items[row];
             var info = (ListControls.ItemInfomation)item.Tag;
-            Ui.Set(Form, "outPath", Path.GetDirectoryName(info.FileFullPath) + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
+            Ui.Set(Form, "outPath", (outDir ?? Path.GetDirectoryName(info.FileFullPath)) + @"\" + Path.GetFileNameWithoutExtension(info.FileFullPath));
             info.FileFullConvertPath = info.FileFullPath;
             return Form.ConvertObj(Path.GetExtension(info.FileFullPath).ToLower(), item.Index, item);
         }
