@@ -278,8 +278,10 @@ namespace LANRONOR.Tests
             Common.ServiceUrl = url;
             using (var w = new Window())
             {
-                string installer = Download(w, "ucMerge2_MouseClick", "progressBar3", "ucHuifu", new List<string>());
+                var said = new List<string>();
+                string installer = Download(w, "ucMerge2_MouseClick", "progressBar3", "ucHuifu", said);
                 Assert.Equal(3000, new FileInfo(installer).Length);
+                Assert.Single(said);
                 File.Delete(installer);
             }
             listener.Stop();
