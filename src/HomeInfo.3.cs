@@ -34,8 +34,8 @@ namespace LANRONOR
         /// <returns></returns>
         public bool ConvertObj(string fileType = "", int index = 0, ListViewItem lv = null)
         {
-            // Returns true unless an exception escapes a branch and lv is non-null. Many branches
-            // swallow their own exceptions, so true does not prove an output file was written.
+            // Returns true unless an exception escapes a branch and lv is non-null. The page loops
+            // skip a page that fails, so true does not prove every page was written.
             bool flag = true;
             try
             {
