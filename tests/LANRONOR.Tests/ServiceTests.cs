@@ -255,9 +255,10 @@ namespace LANRONOR.Tests
                         HttpListenerContext ctx = listener.GetContext();
                         using (Stream os = ctx.Response.OutputStream)
                         {
-                            if (ctx.Request.Url.AbsolutePath == "/product")
+                            if (!ctx.Request.Url.AbsolutePath.StartsWith("/files/"))
                             {
-                                byte[] reply = Encoding.UTF8.GetBytes(url + "files/ocr360.exe");
+                                // As the service stand-in: anything else is refused.
+                                byte[] reply = Encoding.UTF8.GetBytes(ctx.Request.Url.AbsolutePath == "/product" ? url + "files/ocr360.exe" : "lanronor_null");
                                 os.Write(reply, 0, reply.Length);
                                 continue;
                             }
