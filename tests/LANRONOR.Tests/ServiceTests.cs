@@ -214,7 +214,7 @@ namespace LANRONOR.Tests
         /// </summary>
         private static string Download(Window w, string click, string bar, string button, List<string> said)
         {
-            using (Ui.Answer(f => { said.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + f.Text); f.Close(); }))
+            using (Ui.Answer(f => { said.Add(f.Text); f.Close(); }))
             {
                 Ui.Call(w.Form, click, w.Form, Ui.Left);
                 Assert.True(Ui.Get<ProgressBar>(w.Form, bar).Visible);
