@@ -98,7 +98,7 @@ namespace LANRONOR
                     }
                     // Makes sure at most one duplicate notice is shown per dialog, however many
                     // duplicates were picked.
-                    bool flag = true;
+                    bool notify = true;
                     if (this.openFileDialog.ShowDialog() == DialogResult.OK)
                     {
                         
@@ -108,20 +108,20 @@ namespace LANRONOR
                             {
                                 // A single duplicate is named. With several files the notice is
                                 // generic, and the duplicates are skipped silently.
-                                if (flag == true && this.openFileDialog.FileNames.Length == 1)
+                                if (notify && this.openFileDialog.FileNames.Length == 1)
                                 {
-                                    flag = false;
+                                    notify = false;
                                     MessageBox.Show(Path.GetFileName(path) + " 文件已经存在，不能重复添加", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
-                                else if (flag == true && this.openFileDialog.FileNames.Length != 1)
+                                else if (notify && this.openFileDialog.FileNames.Length != 1)
                                 {
-                                    flag = false;
+                                    notify = false;
                                     MessageBox.Show("系统将自动删除重复的文件", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 }
                             } 
                             else
                             {
-                                ItemInfomation s = new ItemInfomation(path);
+                                ItemInfomation info = new ItemInfomation(path);
                                 // Each new file gets its own background thread. The field only
                                 // keeps the last one started.
                                 this.page_thread = new Thread(new ParameterizedThreadStart(this.Page_Thread));
@@ -130,7 +130,7 @@ namespace LANRONOR
 
                                 // Placeholder until the background thread has read the file's
                                 // details.
-                                s.FileSize = "正在读取";
+                                info.FileSize = "正在读取";
                                 // Registered use converts all pages. Otherwise the default reads,
                                 // for example, "前5页" when pageSizeNum is 5.
                                 if (isReg == true)
@@ -141,7 +141,7 @@ namespace LANRONOR
                                 {
                                     this.listViewPlus1.ConversionPageDefaultText = "前" + pageSizeNum + "页";
                                 }
-                                this.listViewPlus1.AddFile(s);
+                                this.listViewPlus1.AddFile(info);
 
                                 // Recorded only after the item is listed, so a later pick of the
                                 // same path is refused.

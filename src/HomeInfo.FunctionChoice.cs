@@ -663,7 +663,7 @@ namespace LANRONOR
             {
                 // Guards the duplicate notice so at most one message box appears per drop, however
                 // many duplicates there are.
-                bool shown = true;
+                bool notify = true;
                 // 获取拖动文件的名称
                 String[] files = (String[])e.Data.GetData("System.String[]");
                 if (files == null)
@@ -686,14 +686,14 @@ namespace LANRONOR
                             // notice and skips the rest.
                             if (lstviews.Contains(fileFullPath))
                             {
-                                if (shown && files.Length == 1)
+                                if (notify && files.Length == 1)
                                 {
-                                    shown = false;
+                                    notify = false;
                                     MessageBox.Show(System.IO.Path.GetFileName(fileFullPath) + " 文件已经存在，不能重复添加", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
-                                else if (shown && files.Length != 1)
+                                else if (notify && files.Length != 1)
                                 {
-                                    shown = false;
+                                    notify = false;
                                     MessageBox.Show("系统将自动删除重复的文件", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                             }

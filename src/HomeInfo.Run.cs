@@ -28,28 +28,28 @@ namespace LANRONOR
 				if (time != null)
 				{
 					int initial = time.Initial;
-					int num2 = 1;
+					int step = 1;
 					while (initial <= time.Count)
 					{
 						// With Initial 1 and Count 4 this gives 25, 50 and 75. On the fourth pass
 						// it gives 100, which is capped to 99 and ends the loop.
-						int num3 = (num2 * 100) / time.Count;
+						int progress = (step * 100) / time.Count;
 						// Reaching 99 also aborts ppt_thread, so the worker must stay the last
 						// owner of that thread once it nears completion.
-						if (num3 >= 99)
+						if (progress >= 99)
 						{
-							num3 = 99;
-							this.listViewPlus1.SetStausPV(time.Index, num3);
+							progress = 99;
+							this.listViewPlus1.SetStausPV(time.Index, progress);
 							if (this.ppt_thread != null)
 							{
 								this.ppt_thread.Abort();
 							}
 							break;
 						}
-						this.listViewPlus1.SetStausPV(time.Index, num3);
-						Thread.Sleep(0x7d0);
+						this.listViewPlus1.SetStausPV(time.Index, progress);
+						Thread.Sleep(2000);
 						initial++;
-						num2++;
+						step++;
 					}
 				}
 			}
@@ -61,25 +61,25 @@ namespace LANRONOR
 				// The OCR bar is simulated and not tied to real progress. It starts at 49 and
 				// climbs one point per sleep. Each sleep lasts 5000 ms plus 50 ms per page, so 10
 				// pages means 5.5 s a step and about 275 s from 49 to 99.
-				OCRObj obj2 = parm as OCRObj;
-				if (obj2 != null)
+				OCRObj ocr = parm as OCRObj;
+				if (ocr != null)
 				{
-					int million = 5000;
-					int idx = obj2.Index;
-					million += obj2.PageCount * 50;
-					int num3 = 0x31;
+					int delay = 5000;
+					int idx = ocr.Index;
+					delay += ocr.PageCount * 50;
+					int progress = 49;
 					while (true)
 					{
 						// The bar is capped at 99 here, and ocr_thread is aborted at that point.
 						// This worker and CMDWrite share that thread field.
-						if ((num3 >= 0x63) && (this.ocr_thread != null))
+						if ((progress >= 99) && (this.ocr_thread != null))
 						{
 							this.ocr_thread.Abort();
 							break;
 						}
-						Thread.Sleep(million);
-						num3++;
-						this.listViewPlus1.SetStausPV(idx, num3);
+						Thread.Sleep(delay);
+						progress++;
+						this.listViewPlus1.SetStausPV(idx, progress);
 					}
 				}
 			}
@@ -91,23 +91,23 @@ namespace LANRONOR
 				// This is the same pacing as OCRWrite but faster, starting from 1 with 1000 ms
 				// plus 100 ms per page per step. For 10 pages that is 2 s a step, about 196 s to
 				// reach 99.
-				OCRObj obj2 = parm as OCRObj;
-				if (obj2 != null)
+				OCRObj ocr = parm as OCRObj;
+				if (ocr != null)
 				{
-					int num = 0x3e8;
-					int idx = obj2.Index;
-					num += obj2.PageCount * 100;
-					int num3 = 1;
+					int delay = 1000;
+					int idx = ocr.Index;
+					delay += ocr.PageCount * 100;
+					int progress = 1;
 					while (true)
 					{
-						if ((num3 >= 0x63) && (this.ocr_thread != null))
+						if ((progress >= 99) && (this.ocr_thread != null))
 						{
 							this.ocr_thread.Abort();
 							break;
 						}
-						Thread.Sleep(num);
-						num3++;
-						this.listViewPlus1.SetStausPV(idx, num3);
+						Thread.Sleep(delay);
+						progress++;
+						this.listViewPlus1.SetStausPV(idx, progress);
 					}
 				}
 			}
@@ -116,21 +116,21 @@ namespace LANRONOR
 		{
 			// The value must be numeric text, or Convert.ToInt32 throws. Anything over 100 is
 			// clamped, because ProgressBar.Value rejects values above Maximum.
-			int a = Convert.ToInt32(value);
-			if (a >= 100)
+			int progressValue = Convert.ToInt32(value);
+			if (progressValue >= 100)
 			{
-				a = 100;
+				progressValue = 100;
 			}
-			this.progressBar1.Value = Convert.ToInt32(a);
+			this.progressBar1.Value = progressValue;
 		}
 		public void SetProgressValue2(string value)
 		{
-			int a = Convert.ToInt32(value);
-			if (a >= 100)
+			int progressValue = Convert.ToInt32(value);
+			if (progressValue >= 100)
 			{
-				a = 100;
+				progressValue = 100;
 			}
-			this.progressBar2.Value = Convert.ToInt32(a);
+			this.progressBar2.Value = progressValue;
 		}
 		public void SetPageSize(string pagesize, string key)
 		{
@@ -154,7 +154,7 @@ namespace LANRONOR
 			pagesize_delegate method = new pagesize_delegate(this.SetPageSize);
 			string extension = Path.GetExtension(filePath);
 			extension = extension.ToLower();
-			string str2 = "1";
+			string pageCount = "1";
 			try
 			{
 				if (extension == ".pdf")
@@ -163,21 +163,21 @@ namespace LANRONOR
 					{
 						Aspose.Pdf.Document document;
 						document = new Aspose.Pdf.Document(filePath);
-						str2 = document.Pages.Count.ToString();
+						pageCount = document.Pages.Count.ToString();
 						document.Dispose();
 					}
 					catch (Exception)
 					{
-						FileStream cdt;
-						Aspose.Pdf.Document _document;
+						FileStream stream;
+						Aspose.Pdf.Document document;
 						// The retry opens the file with FileShare.ReadWrite, so a file held open
 						// by another program can still be read when the path-based open fails.
-						using (cdt = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						using (stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 						{
-							_document = new Aspose.Pdf.Document(cdt);
-							str2 = _document.Pages.Count.ToString();
-							_document.Dispose();
-							cdt.Close();
+							document = new Aspose.Pdf.Document(stream);
+							pageCount = document.Pages.Count.ToString();
+							document.Dispose();
+							stream.Close();
 						}
 					}
 				}
@@ -185,16 +185,16 @@ namespace LANRONOR
 				{
 					try
 					{
-						Aspose.Words.Document document2 = new Aspose.Words.Document(filePath);
-						str2 = document2.PageCount.ToString();
+						Aspose.Words.Document document = new Aspose.Words.Document(filePath);
+						pageCount = document.PageCount.ToString();
 					}
 					catch (Exception)
 					{
-						using (FileStream stream2 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 						{
-							Aspose.Words.Document document3 = new Aspose.Words.Document(stream2);
-							str2 = document3.PageCount.ToString();
-							stream2.Close();
+							Aspose.Words.Document document = new Aspose.Words.Document(stream);
+							pageCount = document.PageCount.ToString();
+							stream.Close();
 						}
 					}
 				}
@@ -203,14 +203,14 @@ namespace LANRONOR
 					try
 					{
 						Workbook book = new Workbook(filePath);
-						str2 = book.Worksheets.Count.ToString();
+						pageCount = book.Worksheets.Count.ToString();
 					}
 					catch (Exception)
 					{
 						using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 						{
-							Workbook book2 = new Workbook(stream);
-							str2 = book2.Worksheets.Count.ToString();
+							Workbook book = new Workbook(stream);
+							pageCount = book.Worksheets.Count.ToString();
 							stream.Close();
 						}
 					}
@@ -220,17 +220,17 @@ namespace LANRONOR
 					try
 					{
 						Presentation p = new Presentation(filePath);
-						str2 = p.Slides.Count.ToString();
+						pageCount = p.Slides.Count.ToString();
 						p.Dispose();
 					}
 					catch (Exception)
 					{
-						using (FileStream stream3 = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+						using (FileStream stream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 						{
-							Presentation presentation2 = new Presentation(stream3);
-							str2 = presentation2.Slides.Count.ToString();
-							presentation2.Dispose();
-							stream3.Close();
+							Presentation presentation = new Presentation(stream);
+							pageCount = presentation.Slides.Count.ToString();
+							presentation.Dispose();
+							stream.Close();
 						}
 					}
 				}
@@ -238,7 +238,7 @@ namespace LANRONOR
 				{
 					// Any other format, or any failure in both attempts, is counted as a single
 					// page.
-					str2 = "1";
+					pageCount = "1";
 				}
 			}
 			catch (Exception)
@@ -246,8 +246,8 @@ namespace LANRONOR
 			}
 			// Invoke marshals the row update onto the UI thread and blocks this worker until it
 			// has run.
-			this.Invoke(method, new object[] { str2, filePath });
-			return str2;
+			this.Invoke(method, new object[] { pageCount, filePath });
+			return pageCount;
 		}
 		/// <summary>
 		/// The method walks the tree recursively and appends into the shared static path_list, so
@@ -287,7 +287,7 @@ namespace LANRONOR
 			// earlier scan's files are not walked again.
 			path_list.Clear();
 			List<string> list = getPath(filePath);
-			bool flag = true;
+			bool notify = true;
 			foreach (string str in list)
 			{
 				string extension = Path.GetExtension(str).ToLower();
@@ -592,21 +592,21 @@ namespace LANRONOR
 						// The duplicate notice appears once per call. The wording depends on
 						// whether the open dialog held a single file or several, and duplicates
 						// are always skipped.
-						if (flag && (this.openFileDialog.FileNames.Length == 1))
+						if (notify && (this.openFileDialog.FileNames.Length == 1))
 						{
-							flag = false;
+							notify = false;
 							MessageBox.Show(Path.GetFileName(item) + " 文件已经存在，不能添加重复", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);	
 							
 						}
-						else if (flag && (this.openFileDialog.FileNames.Length != 1))
+						else if (notify && (this.openFileDialog.FileNames.Length != 1))
 						{
-							flag = false;
+							notify = false;
 							MessageBox.Show("系统将自动删除重复的文件", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
 					}
 					else if (!item.Contains("$"))
 					{
-						ItemInfomation dark = new ItemInfomation(item);
+						ItemInfomation info = new ItemInfomation(item);
 						if (isReg)
 						{
 							this.listViewPlus1.ConversionPageDefaultText = "所有";
@@ -621,8 +621,8 @@ namespace LANRONOR
 						this.page_thread = new Thread(new ParameterizedThreadStart(this.Page_Thread));
 						this.page_thread.IsBackground = true;
 						this.page_thread.Start(item);
-						dark.FileSize = "正在读取";
-						this.listViewPlus1.AddFile(dark);
+						info.FileSize = "正在读取";
+						this.listViewPlus1.AddFile(info);
 						// lstviews must stay in step with the list rows, because it is the only
 						// duplicate check.
 						this.lstviews.Add(item);
@@ -892,8 +892,8 @@ namespace LANRONOR
 					}
 					for (int i = 0; i < this.listViewPlus1.Items.Count; i++)
 					{
-						string str2 = this.listViewPlus1.Items[i].SubItems[2].Text;
-						if (string.IsNullOrWhiteSpace(str2) || (str2 == "正在读取"))
+						string pageCount = this.listViewPlus1.Items[i].SubItems[2].Text;
+						if (string.IsNullOrWhiteSpace(pageCount) || (pageCount == "正在读取"))
 						{
 							MessageBox.Show("文档正在加载，请稍后再试");
 							return;
@@ -910,8 +910,7 @@ namespace LANRONOR
 		}
 		private bool IsMatched(string file_name, HomeInfo.FORMAT format)
 		{
-			bool flag;
-			flag = false;
+			bool matched = false;
 			// Extensions are compared in upper case, so ".Pdf" and ".PDF" match alike.
 			string extension = Path.GetExtension(file_name).ToUpper();
 			switch (format)
@@ -922,12 +921,12 @@ namespace LANRONOR
 						{
 							if ((((extension == ".PDF") || (extension == ".DOC")) || (extension == ".DOCX")) || ((extension == ".XLS") || (extension == ".XLSX")) || ((extension == ".PPT") || (extension == ".PPTX")))
 							{
-								flag = true;
+								matched = true;
 							}
 						}
 						else if ((extension == ".DOC") || (extension == ".DOCX"))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -940,7 +939,7 @@ namespace LANRONOR
 					{
 						if (extension == ".PDF")
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -948,7 +947,7 @@ namespace LANRONOR
 					{
 						if ((((extension == ".PDF") || (extension == ".DOC")) || (extension == ".DOCX")) || ((extension == ".XLS") || (extension == ".XLSX")) || ((extension == ".PPT") || (extension == ".PPTX")))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -958,12 +957,12 @@ namespace LANRONOR
 						{
 							if ((((extension == ".PDF") || (extension == ".DOC")) || (extension == ".DOCX")) || ((extension == ".XLS") || (extension == ".XLSX")) || ((extension == ".PPT") || (extension == ".PPTX")))
 							{
-								flag = true;
+								matched = true;
 							}
 						}
 						else if ((extension == ".XLS") || (extension == ".XLSX"))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -973,12 +972,12 @@ namespace LANRONOR
 						{
 							if ((((extension == ".PDF") || (extension == ".DOC")) || (extension == ".DOCX")) || ((extension == ".XLS") || (extension == ".XLSX")) || ((extension == ".PPT") || (extension == ".PPTX")))
 							{
-								flag = true;
+								matched = true;
 							}
 						}
 						else if ((extension == ".PPT") || (extension == ".PPTX"))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -988,12 +987,12 @@ namespace LANRONOR
 						{
 							if ((((((extension == ".PDF") || (extension == ".JPG")) || ((extension == ".JPEG") || (extension == ".GIF"))) || (((extension == ".BMP") || (extension == ".PNG")) || ((extension == ".TIF") || (extension == ".TIFF")))) || (((extension == ".DOC") || (extension == ".DOCX")) || ((extension == ".XLS") || (extension == ".XLSX")))) || ((extension == ".PPT") || (extension == ".PPTX")))
 							{
-								flag = true;
+								matched = true;
 							}
 						}
 						else if ((((extension == ".JPG") || (extension == ".JPEG")) || ((extension == ".GIF") || (extension == ".BMP"))) || (((extension == ".PNG") || (extension == ".TIF")) || (extension == ".TIFF")))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -1003,12 +1002,12 @@ namespace LANRONOR
 						{
 							if (((((extension == ".PDF") || (extension == ".TXT")) || ((extension == ".DOC") || (extension == ".DOCX"))) || ((extension == ".XLS") || (extension == ".XLSX"))) || ((extension == ".PPT") || (extension == ".PPTX")))
 							{
-								flag = true;
+								matched = true;
 							}
 						}
 						else if (extension == ".TXT")
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
@@ -1016,16 +1015,16 @@ namespace LANRONOR
 					{
 						if (((((extension == ".JPG") || (extension == ".JPEG")) || (extension == ".GIF")) || (extension == ".BMP")) || (((extension == ".PNG") || (extension == ".TIF")) || (extension == ".TIFF")))
 						{
-							flag = true;
+							matched = true;
 						}
 						break;
 					}
 			}
-			return flag;
+			return matched;
 		}
 		private bool CheckedList(int index = -1)
 		{
-			bool flag = false;
+			bool removed = false;
 			if (index == -1)
 			{
 				foreach (ListViewItem item in new System.Collections.ArrayList(this.listViewPlus1.Items))
@@ -1040,10 +1039,10 @@ namespace LANRONOR
 					}
 					if (!this.IsMatched(item_str, this.format))
 					{
-						if (!flag)
+						if (!removed)
 						{
 							MessageBox.Show("当前选择的功能不支持该格式文件！请检查左上角红字标题选择对应的功能！");
-							flag = true;
+							removed = true;
 						}
 						// Removing the row also removes its path from lstviews, so the same file
 						// can be added again later.
@@ -1054,19 +1053,19 @@ namespace LANRONOR
 			}
 			else if (this.listViewPlus1.Items.Count > 0)
 			{
-				string str3 = this.listViewPlus1.Items[index].SubItems[1].Text;
-				if (!this.IsMatched(str3, this.format))
+				string fileName = this.listViewPlus1.Items[index].SubItems[1].Text;
+				if (!this.IsMatched(fileName, this.format))
 				{
-					if (!flag)
+					if (!removed)
 					{
 						MessageBox.Show("列表包含其他类型的文件");
-						flag = true;
+						removed = true;
 					}
 					this.lstviews.Remove(((ItemInfomation)this.listViewPlus1.Items[index].Tag).FileFullPath);
 					this.listViewPlus1.RemoveFile(index);
 				}
 			}
-			return flag;
+			return removed;
 		}
 		private void WorkThread(object pram)
 		{
@@ -1079,7 +1078,7 @@ namespace LANRONOR
 			});
 			string str = this.ini.Read_ini("loginkey", "Node");
 			string outPath = this.txtPath.OutText;
-			bool flag = true;
+			bool converted = true;
 			for (int i = 0; i < this.listViewPlus1.Items.Count; i++)
 			{
 				// Merge combines every row in a single ConvertObj call, so only the first row is
@@ -1091,14 +1090,14 @@ namespace LANRONOR
 				ListViewItem item = this.listViewPlus1.Items[i];
 				if (item != null)
 				{
-					string path2 = ((ItemInfomation)item.Tag).FileFullPath;
-					string fileName = Path.GetFileNameWithoutExtension(path2);
+					string sourcePath = ((ItemInfomation)item.Tag).FileFullPath;
+					string fileName = Path.GetFileNameWithoutExtension(sourcePath);
 					// fm of "0" or empty means output goes beside each source file, and "1" means
 					// the custom folder, which btnBrowse sets. In both cases outPath ends with the
 					// source name without extension.
 					if ((this.fm == "0") || (this.fm == ""))
 					{
-						outPath = Path.GetDirectoryName(path2);
+						outPath = Path.GetDirectoryName(sourcePath);
 						this.outPath = outPath + @"\" + fileName;
 					}
 					else
@@ -1112,9 +1111,8 @@ namespace LANRONOR
 					{
 						this.outPath = this.outPath.Substring(0, 1) + this.outPath.Substring(1).Replace(@"\\", @"\");
 					}
-					ItemInfomation info2 = (ItemInfomation)item.Tag;
-					info2.FileFullConvertPath = path2;
-					item.Tag = info2;
+					ItemInfomation info = (ItemInfomation)item.Tag;
+					info.FileFullConvertPath = sourcePath;
 					// Split needs both a login key and membership. Either check failing ends the
 					// whole run.
 					if (this.format == HomeInfo.FORMAT.Split)
@@ -1142,12 +1140,12 @@ namespace LANRONOR
 						}
 
 					}
-					flag = this.ConvertObj(Path.GetExtension(path2).ToLower(), item.Index, item);
+					converted = this.ConvertObj(Path.GetExtension(sourcePath).ToLower(), item.Index, item);
 					// Only the last row's output path is kept (for Merge, the first row's, which is
 					// the merged file), and the completion dialog opens that path.
 					if ((i == (this.listViewPlus1.Items.Count - 1)) || (this.format == HomeInfo.FORMAT.Merge))
 					{
-						this.filePath = info2.FileFullConvertPath;
+						this.filePath = info.FileFullConvertPath;
 						if (this.filePath.Contains(@"\\"))
 						{
 							this.filePath = this.filePath.Substring(0, 1) + this.filePath.Substring(1).Replace(@"\\", @"\");
@@ -1164,11 +1162,11 @@ namespace LANRONOR
 				{
 					this.pbStart.Image = LANRONOR.Properties.Resources.start;
 					path_list.Clear();
-					flag = false;
+					converted = false;
 				}
 				// path_list is cleared only here, so folder scans made before a run accumulate until
 				// it completes.
-				if (flag)
+				if (converted)
 				{
 					path_list.Clear();
 					this.pbStart.Image = LANRONOR.Properties.Resources.start;
@@ -1185,8 +1183,8 @@ namespace LANRONOR
 		{
 			// The name suffix is a timestamp to the millisecond, so merges made at different times
 			// get different names.
-			string str = "PDF合并_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
-			string str2 = this.txtPath.OutText + @"\" + str + ".pdf";
+			string name = "PDF合并_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+			string mergedPath = this.txtPath.OutText + @"\" + name + ".pdf";
 			List<Aspose.Pdf.Document> sources = new List<Aspose.Pdf.Document>();
 			using (Aspose.Pdf.Document document = new Aspose.Pdf.Document())
 			{
@@ -1215,13 +1213,13 @@ namespace LANRONOR
 					}
 					// Every row records the shared merged file as its converted path.
 					document.Pages.Add(document2.Pages);
-					((ItemInfomation)this.listViewPlus1.Items[i].Tag).FileFullConvertPath = str2;
+					((ItemInfomation)this.listViewPlus1.Items[i].Tag).FileFullConvertPath = mergedPath;
 					this.listViewPlus1.SetStausPV(i, 100);
 				}
 				// The row state is updated before Save, so a failing save leaves rows already
 				// marked done.
 				this.UpdateLstState(lv);
-				document.Save(str2);
+				document.Save(mergedPath);
 			}
 			// The sources are released once the merged file is written.
 			sources.ForEach(d => d.Dispose());

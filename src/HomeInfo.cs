@@ -178,21 +178,21 @@ namespace LANRONOR
             this.listViewPlus1.AllowDrop = true;
             // The page-count threads started below Invoke on the form, which needs its window.
             this.CreateHandle();
-            bool flag = true;
+            bool notify = true;
             foreach (string str in args)
             {
                 if (!string.IsNullOrEmpty(str) && File.Exists(str))
                 {
                     if (this.lstviews.Contains(str))
                     {
-                        if (flag && this.openFileDialog.FileNames.Length == 1)
+                        if (notify && this.openFileDialog.FileNames.Length == 1)
                         {
-                            flag = false;
+                            notify = false;
                             MessageBox.Show(Path.GetFileName(str) + " 文件已经存在，不能重复添加", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
-                        else if (flag && this.openFileDialog.FileNames.Length != 1)
+                        else if (notify && this.openFileDialog.FileNames.Length != 1)
                         {
-                            flag = false;
+                            notify = false;
                             MessageBox.Show("系统将自动删除重复的文件", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         }
                     }
@@ -953,7 +953,7 @@ namespace LANRONOR
                     this.openFileDialog.Filter = "Adobe PDF Files(*.pdf)|*.pdf;";
                 }
 
-                bool isRepeat = true;
+                bool notify = true;
 
                 if (this.openFileDialog.ShowDialog() == DialogResult.OK)
                 {
@@ -961,14 +961,14 @@ namespace LANRONOR
                     {
                         if (this.lstviews.Contains(this.openFileDialog.FileNames[i]))
                         {
-                            if (isRepeat && this.openFileDialog.FileNames.Length == 1)
+                            if (notify && this.openFileDialog.FileNames.Length == 1)
                             {
-                                isRepeat = false;
+                                notify = false;
                                 MessageBox.Show(Path.GetFileName(this.openFileDialog.FileNames[i]) + " 文件已经存在，不能重复添加", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
-                            else if (isRepeat && this.openFileDialog.FileNames.Length != 1)
+                            else if (notify && this.openFileDialog.FileNames.Length != 1)
                             {
-                                isRepeat = false;
+                                notify = false;
                                 MessageBox.Show("系统将自动删除重复的文件", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             }
                         }
