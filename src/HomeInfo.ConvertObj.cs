@@ -36,7 +36,7 @@ namespace LANRONOR
         {
             // Returns true unless an exception escapes a branch and lv is non-null. The page loops
             // skip a page that fails, so true does not prove every page was written.
-            bool flag = true;
+            bool converted = true;
             try
             {
               // Re-read on every call because the failure paths below rewrite "model" in the ini
@@ -46,14 +46,14 @@ namespace LANRONOR
                 {
                     case FORMAT.File2WORD:
 
-                        string ExtType = (ft == "0" ? ".doc" : ".docx");
+                        string wordExt = (ft == "0" ? ".doc" : ".docx");
                         // A functionStatus of 0 means converting into the named format. Any other
                         // value means converting the source file into PDF.
                         if (functionStatus == 0)
                         {
                             if (fileType.ToLower() == ".pdf")
                             {
-                                PDFToOffice(fileType, index, lv, ExtType, model);
+                                PDFToOffice(fileType, index, lv, wordExt, model);
                             }
                             else if (fileType.ToLower() == ".doc" || fileType.ToLower() == ".docx")
                             {
@@ -61,7 +61,7 @@ namespace LANRONOR
                             }
                             else if (fileType.ToLower() == ".ppt" || fileType.ToLower() == ".pptx")
                             {
-                                PptToPDF(index, lv, ExtType, "doc");
+                                PptToPDF(index, lv, wordExt, "doc");
                             }
                             else if (fileType.ToLower() == ".xls" || fileType.ToLower() == ".xlsx")
                             {
@@ -85,7 +85,7 @@ namespace LANRONOR
                                         // Both live in temp, which is deleted once the upload
                                         // result is known.
                                         string tempPath = temppath + Guid.NewGuid().ToString() + "_temp.pdf";
-                                        string tempPath1 = temppath + Guid.NewGuid().ToString() + "_temp1.pdf";
+                                        string uploadPath = temppath + Guid.NewGuid().ToString() + "_temp1.pdf";
                                         Workbook wk = new Workbook(((ItemInfomation)lv.Tag).FileFullPath);
                                         wk.Save(tempPath);
                                         Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(tempPath);
@@ -112,7 +112,7 @@ namespace LANRONOR
                                                     // the start with the whole of pdfNew so far. After
                                                     // the loop the file holds the last successful save,
                                                     // which contains every page copied.
-                                                    using (FileStream fs = new FileStream(tempPath1,
+                                                    using (FileStream fs = new FileStream(uploadPath,
                                                         FileMode.OpenOrCreate, FileAccess.ReadWrite))
                                                     {
                                                         MemoryStream memoryStream = new MemoryStream();
@@ -126,7 +126,7 @@ namespace LANRONOR
                                                 {
                                                     // A page that fails to copy or save is skipped, and
                                                     // earlier pages stay in the file. If every pass
-                                                    // fails, tempPath1 may not exist when it is
+                                                    // fails, uploadPath may not exist when it is
                                                     // uploaded.
                                                     continue;
                                                 }
@@ -134,21 +134,21 @@ namespace LANRONOR
                                             // A result greater than zero is treated as a
                                             // successful upload. Zero or a negative value takes
                                             // the fallback branch below.
-                                            int result = UpSound_Request(Common.address1, tempPath1, ocrFileName, lv.Index);
+                                            int result = UpSound_Request(Common.address1, uploadPath, ocrFileName, lv.Index);
                                             if (result > 0)
                                             {
-                                                OCRObj oj = new OCRObj();
-                                                oj.Index = lv.Index;
-                                                oj.PageCount = pageCount;
+                                                OCRObj ocr = new OCRObj();
+                                                ocr.Index = lv.Index;
+                                                ocr.PageCount = pageCount;
                                                 // OCRWrite runs in the background only to animate
                                                 // progress while GetPDFWebUrl blocks. It is aborted
                                                 // as soon as the URL call returns, and gets the page
                                                 // count so it can scale the bar.
                                                 ocr_thread = new Thread(OCRWrite);
                                                 ocr_thread.IsBackground = true;
-                                                ocr_thread.Start(oj);
+                                                ocr_thread.Start(ocr);
 
-                                                string url = Common.GetPDFWebUrl(ocrFileName, ExtType, Common.address2);
+                                                string url = Common.GetPDFWebUrl(ocrFileName, wordExt, Common.address2);
                                                 listViewPlus1.SetStausPV(index, 100);
                                                 if (ocr_thread != null)
                                                 {
@@ -171,14 +171,14 @@ namespace LANRONOR
                                                 else
                                                 {
                                                     string outPath_1 = outPath;
-                                                    outPath += ExtType;
+                                                    outPath += wordExt;
                                                     if (File.Exists(outPath))
                                                     {
                                                         // The collision suffix is a timestamp to the
                                                         // millisecond, for example "_20240105143015250". This
                                                         // branch also reassigns outPath, so the suffix
                                                         // carries into later uses of outPath in this call.
-                                                        outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ExtType;
+                                                        outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + wordExt;
                                                     }
                                                     DownloadFile(url, outPath, lv.Index);
                                                     ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -206,7 +206,7 @@ namespace LANRONOR
                                     }
                                     else
                                     {
-                                        XlsToPDF(index, lv, ExtType, "doc");
+                                        XlsToPDF(index, lv, wordExt, "doc");
                                     }
 
                                 }
@@ -224,12 +224,12 @@ namespace LANRONOR
                         break;
                     case FORMAT.File2EXCEL:
 
-                        string ExtType1 = (ft == "0" ? ".xls" : ".xlsx");
+                        string excelExt = (ft == "0" ? ".xls" : ".xlsx");
                         if (functionStatus == 0)
                         {
                             if (fileType.ToLower() == ".pdf")
                             {
-                                PDFToOffice(fileType, index, lv, ExtType1, model);
+                                PDFToOffice(fileType, index, lv, excelExt, model);
                             }
                             else if (fileType.ToLower() == ".xls" || fileType.ToLower() == ".xlsx")
                             {
@@ -241,7 +241,7 @@ namespace LANRONOR
                                 {
                                     // Same online flow as the Excel-to-Word branch above, starting
                                     // from a Word document. Registered users convert locally
-                                    // through DocToPDF_Othes.
+                                    // through DocToPDF_Others.
                                     string ocrFileName = DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";    //随机生成一个文件名 
                                     if (!isReg)
                                     {
@@ -251,7 +251,7 @@ namespace LANRONOR
                                             Directory.CreateDirectory(temppath);
                                         }
                                         string tempPath = temppath + Guid.NewGuid().ToString() + "_temp.pdf";
-                                        string tempPath1 = temppath + Guid.NewGuid().ToString() + "_temp1.pdf";
+                                        string uploadPath = temppath + Guid.NewGuid().ToString() + "_temp1.pdf";
                                         Aspose.Words.Document doc = new Document(((ItemInfomation)lv.Tag).FileFullPath);
                                         doc.Save(tempPath);
                                         Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(tempPath);
@@ -273,7 +273,7 @@ namespace LANRONOR
                                                 // Rewritten from offset 0 on every pass with the
                                                 // cumulative pdfNew, so the final file is the last
                                                 // successful save.
-                                                using (FileStream fs = new FileStream(tempPath1,
+                                                using (FileStream fs = new FileStream(uploadPath,
                                                     FileMode.OpenOrCreate, FileAccess.ReadWrite))
                                                 {
                                                     MemoryStream memoryStream = new MemoryStream();
@@ -288,17 +288,17 @@ namespace LANRONOR
                                                 continue;
                                             }
                                         }
-                                        int result = UpSound_Request(Common.address1, tempPath1, ocrFileName, lv.Index);
+                                        int result = UpSound_Request(Common.address1, uploadPath, ocrFileName, lv.Index);
 
                                         if (result > 0)
                                         {
-                                            OCRObj oj = new OCRObj();
-                                            oj.Index = lv.Index;
-                                            oj.PageCount = pageCount;
+                                            OCRObj ocr = new OCRObj();
+                                            ocr.Index = lv.Index;
+                                            ocr.PageCount = pageCount;
                                             ocr_thread = new Thread(OCRWrite);
                                             ocr_thread.IsBackground = true;
-                                            ocr_thread.Start(oj);
-                                            string url = Common.GetPDFWebUrl(ocrFileName, ExtType1, Common.address2);
+                                            ocr_thread.Start(ocr);
+                                            string url = Common.GetPDFWebUrl(ocrFileName, excelExt, Common.address2);
                                             listViewPlus1.SetStausPV(index, 100);
                                             if (ocr_thread != null)
                                             {
@@ -319,10 +319,10 @@ namespace LANRONOR
                                                 // check here, and outPath itself is not extended. An
                                                 // existing file with the same name is left to
                                                 // DownloadFile to handle.
-                                                DownloadFile(url, outPath + ExtType1, lv.Index);
+                                                DownloadFile(url, outPath + excelExt, lv.Index);
 
 
-                                                ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + ExtType1;
+                                                ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + excelExt;
                                                 listViewPlus1.SetStausPV(lv.Index, 100);
                                             }
                                             Common.DelectDir(temppath);
@@ -340,7 +340,7 @@ namespace LANRONOR
                                     }
                                     else
                                     {
-                                        DocToPDF_Othes(index, lv, ExtType1, "xls");
+                                        DocToPDF_Others(index, lv, excelExt, "xls");
                                     }
 
                                 }
@@ -351,7 +351,7 @@ namespace LANRONOR
                             }
                             else if (fileType.ToLower() == ".ppt" || fileType.ToLower() == ".pptx")
                             {
-                                PptToPDF(index, lv, ExtType1, "xls");
+                                PptToPDF(index, lv, excelExt, "xls");
                             }
                         }
                         else
@@ -362,13 +362,13 @@ namespace LANRONOR
                         break;
                     case FORMAT.File2PPT:
                         {
-                            string ExtType2 = (ft == "0" ? ".ppt" : ".pptx");
+                            string pptExt = (ft == "0" ? ".ppt" : ".pptx");
                             {
                                 if (functionStatus == 0)
                                 {
                                     if (fileType.ToLower() == ".pdf")
                                     {
-                                        // The extension is recomputed inline; it equals ExtType2.
+                                        // The extension is recomputed inline; it equals pptExt.
                                         PDFToOffice(fileType, index, lv, (ft == "0" ? ".ppt" : ".pptx"), model);
                                     }
                                     else if (fileType.ToLower() == ".ppt" || fileType.ToLower() == ".pptx")
@@ -377,11 +377,11 @@ namespace LANRONOR
                                     }
                                     else if (fileType.ToLower() == ".doc" || fileType.ToLower() == ".docx")
                                     {
-                                        DocToPDF_Othes(index, lv, ExtType2, "ppt");
+                                        DocToPDF_Others(index, lv, pptExt, "ppt");
                                     }
                                     else if (fileType.ToLower() == ".xls" || fileType.ToLower() == ".xlsx")
                                     {
-                                        XlsToPDF(index, lv, ExtType2, "ppt");
+                                        XlsToPDF(index, lv, pptExt, "ppt");
                                     }
                                 }
                                 else
@@ -394,11 +394,10 @@ namespace LANRONOR
                         break;
                     case FORMAT.File2HTML:
                         {
-                            string tp;
                             // Office sources are first turned into an in-memory PDF with totype
                             // "jpg". That skips saving and skips UpdateLstState, so FileToHTML
                             // finishes the item and reports the second half of the progress bar.
-                            switch ((tp = fileType.ToUpper()))
+                            switch (fileType.ToUpper())
                             {
                                 case ".PDF":
                                     FileToHTML(fileType, index, lv, null, "pdf");
@@ -406,22 +405,22 @@ namespace LANRONOR
                                 case ".DOC":
                                 case ".DOCX":
                                     //先将Word转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp = DocToPDF_Othes(index, lv, "", "jpg");
-                                    FileToHTML(fileType, index, lv, dp, "doc");
+                                    Aspose.Pdf.Document wordPdf = DocToPDF_Others(index, lv, "", "jpg");
+                                    FileToHTML(fileType, index, lv, wordPdf, "doc");
                                     break;
                                 case ".XLS":
                                 case ".XLSX":
                                     //先将Excel转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp1 = XlsToPDF(index, lv, "", "jpg");
-                                    FileToHTML(fileType, index, lv, dp1, "xls");
+                                    Aspose.Pdf.Document excelPdf = XlsToPDF(index, lv, "", "jpg");
+                                    FileToHTML(fileType, index, lv, excelPdf, "xls");
                                     break;
                                 case ".PPT":
                                 case ".PPTX":
                                     //先将PPT转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp2 = PptToPDF(index, lv, "", "jpg");
-                                    // PPT passes "xls" as convettype. FileToHTML only checks for
+                                    Aspose.Pdf.Document pptPdf = PptToPDF(index, lv, "", "jpg");
+                                    // PPT passes "xls" as convertType. FileToHTML only checks for
                                     // "pdf", so any other value selects the 50–100 progress range.
-                                    FileToHTML(fileType, index, lv, dp2, "xls");
+                                    FileToHTML(fileType, index, lv, pptPdf, "xls");
                                     break;
                             }
                         }
@@ -431,32 +430,31 @@ namespace LANRONOR
 
                         if (functionStatus == 0)
                         {
-                            string tp1;
-                            switch ((tp1 = fileType.ToUpper()))
+                            switch (fileType.ToUpper())
                             {
                                 case ".PDF":
-                                    FiletToTXT(fileType, index, lv, null, "pdf");
+                                    FileToTXT(fileType, index, lv, null, "pdf");
                                     break;
                                 case ".DOC":
                                 case ".DOCX":
                                     //先将Word转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp = DocToPDF_Othes(index, lv, "", "jpg");
-                                    FiletToTXT(fileType, index, lv, dp, "doc");
+                                    Aspose.Pdf.Document wordPdf = DocToPDF_Others(index, lv, "", "jpg");
+                                    FileToTXT(fileType, index, lv, wordPdf, "doc");
                                     break;
                                 case ".XLS":
                                 case ".XLSX":
                                     //先将Excel转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp1 = XlsToPDF(index, lv, "", "jpg");
-                                    FiletToTXT(fileType, index, lv, dp1, "xls");
+                                    Aspose.Pdf.Document excelPdf = XlsToPDF(index, lv, "", "jpg");
+                                    FileToTXT(fileType, index, lv, excelPdf, "xls");
                                     break;
 
                                 case ".PPT":
                                 case ".PPTX":
                                     //先将PPT转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp2 = PptToPDF(index, lv, "", "jpg");
-                                    // As with HTML, any convettype other than "pdf" maps text
+                                    Aspose.Pdf.Document pptPdf = PptToPDF(index, lv, "", "jpg");
+                                    // As with HTML, any convertType other than "pdf" maps text
                                     // extraction progress onto 50–100.
-                                    FiletToTXT(fileType, index, lv, dp2, "xls");
+                                    FileToTXT(fileType, index, lv, pptPdf, "xls");
                                     break;
                                 // A .txt source in the text mode is converted into PDF rather than
                                 // out of it.
@@ -474,8 +472,7 @@ namespace LANRONOR
 
                         if (functionStatus == 0)
                         {
-                            string tp;
-                            switch ((tp = fileType.ToUpper()))
+                            switch (fileType.ToUpper())
                             {
                                 case ".PDF":
                                     FileToIMG(fileType, index, lv, null, "pdf");
@@ -483,24 +480,24 @@ namespace LANRONOR
                                 case ".DOC":
                                 case ".DOCX":
                                     //先将Word转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp = DocToPDF_Othes(index, lv, "", "jpg");
-                                    FileToIMG(fileType, index, lv, dp, "doc");
+                                    Aspose.Pdf.Document wordPdf = DocToPDF_Others(index, lv, "", "jpg");
+                                    FileToIMG(fileType, index, lv, wordPdf, "doc");
                                     break;
                                 case ".XLS":
                                 case ".XLSX":
                                     //先将Excel转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp1 = XlsToPDF(index, lv, "", "jpg");
-                                    FileToIMG(fileType, index, lv, dp1, "xls");
+                                    Aspose.Pdf.Document excelPdf = XlsToPDF(index, lv, "", "jpg");
+                                    FileToIMG(fileType, index, lv, excelPdf, "xls");
                                     break;
 
                                 case ".PPT":
                                 case ".PPTX":
                                     //先将PPT转换为Pdf在进行转换.
-                                    Aspose.Pdf.Document dp2 = PptToPDF(index, lv, "", "jpg");
+                                    Aspose.Pdf.Document pptPdf = PptToPDF(index, lv, "", "jpg");
                                     // Images are rendered from the intermediate PDF. Any
-                                    // convettype other than "pdf" puts progress in the second
+                                    // convertType other than "pdf" puts progress in the second
                                     // half.
-                                    FileToIMG(fileType, index, lv, dp2, "xls");
+                                    FileToIMG(fileType, index, lv, pptPdf, "xls");
                                     break;
                                 case ".JPG":
                                 case ".JPEG":
@@ -552,7 +549,7 @@ namespace LANRONOR
                 {
                     MessageBox.Show(((ItemInfomation)lv.Tag).FileName + " 文件转换出错，请检查文件是否已经打开占用，如果已打开占用请关闭文件再进行转换", "联系客服QQ：123456789", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     UpdateLstState(lv);
-                    flag = false;
+                    converted = false;
                 }
             }
             finally
@@ -561,7 +558,7 @@ namespace LANRONOR
                 // documents are created per file.
                 ClearMemory();
             }
-            return flag;
+            return converted;
         }
 
         /// <summary>
@@ -607,7 +604,7 @@ namespace LANRONOR
         /// totype "jpg", or any other unmatched value, nothing is written and the in-memory PDF is
         /// returned for a later stage. An error is passed on to ConvertObj.
         /// </summary>
-        private Aspose.Pdf.Document DocToPDF_Othes(int index = 0, ListViewItem lv = null, string suffix = "", string totype = "")
+        private Aspose.Pdf.Document DocToPDF_Others(int index = 0, ListViewItem lv = null, string suffix = "", string totype = "")
         {
             Aspose.Words.Document doc = new Document(((ItemInfomation)lv.Tag).FileFullPath);
             // outPath is a form field and is extended here in place. Callers that pass an empty
@@ -742,7 +739,7 @@ namespace LANRONOR
         /// <param name="index"></param>
         /// <param name="lv"></param>
         /// <param name="pdfDoc"></param>
-        private void FileToHTML(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convettype = "pdf")
+        private void FileToHTML(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convertType = "pdf")
         {
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + ".html";
             // Uses the given in-memory PDF when there is one, and otherwise opens the source file.
@@ -760,15 +757,15 @@ namespace LANRONOR
                 frmPassWord.StartPosition = FormStartPosition.Manual;
                 frmPassWord.Location = this.PointToScreen(new Point(110, listViewPlus1.Location.Y + 20));
                 DialogResult result = frmPassWord.ShowDialog();
-                bool flag = true;
+                bool locked = true;
                 // Keeps prompting until a password opens the file or the user cancels. A wrong
                 // password shows the dialog again.
-                while (result == DialogResult.OK && flag)
+                while (result == DialogResult.OK && locked)
                 {
                     try
                     {
                         pdfDoc = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, frmPassWord.new_password);
-                        flag = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException exx)
                     {
@@ -839,7 +836,7 @@ namespace LANRONOR
                 {
                     break;
                 }
-                if (convettype == "pdf")
+                if (convertType == "pdf")
                 {
                     listViewPlus1.SetStausPV(lv.Index, ((num * 100) / count));
                 }
@@ -886,7 +883,7 @@ namespace LANRONOR
         /// <param name="lv"></param>
         /// <param name="pdfDoc"></param>
 
-        private void FiletToTXT(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convettype = "pdf")
+        private void FileToTXT(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convertType = "pdf")
         {
             // Same collision rule as elsewhere: an existing .txt gets the timestamp suffix.
             string outPath_1 = outPath;
@@ -912,13 +909,13 @@ namespace LANRONOR
                 frmPassWord.StartPosition = FormStartPosition.Manual;
                 frmPassWord.Location = this.PointToScreen(new Point(110, listViewPlus1.Location.Y + 20));
                 DialogResult result = frmPassWord.ShowDialog();
-                bool flag = true;
-                while (result == DialogResult.OK && flag)
+                bool locked = true;
+                while (result == DialogResult.OK && locked)
                 {
                     try
                     {
                         pdfDoc = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, frmPassWord.new_password);
-                        flag = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException exx)
                     {
@@ -1001,7 +998,7 @@ namespace LANRONOR
                 }
                 finally
                 {
-                    if (convettype == "pdf")
+                    if (convertType == "pdf")
                     {
                         listViewPlus1.SetStausPV(lv.Index, ((j * 100) / number));
                     }
@@ -1037,13 +1034,13 @@ namespace LANRONOR
                 frmPassWord.StartPosition = FormStartPosition.Manual;
                 frmPassWord.Location = this.PointToScreen(new Point(110, listViewPlus1.Location.Y + 20));
                 DialogResult result = frmPassWord.ShowDialog();
-                bool flag = true;
-                while (result == DialogResult.OK && flag)
+                bool locked = true;
+                while (result == DialogResult.OK && locked)
                 {
                     try
                     {
                         pdfDoc = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, frmPassWord.new_password);
-                        flag = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException exx)
                     {
@@ -1071,7 +1068,6 @@ namespace LANRONOR
             }
 
             
-            #region MyRegion
 
             int sP = 1;
             // The page range follows the same rules as text extraction: the user's range capped at
@@ -1114,8 +1110,6 @@ namespace LANRONOR
 
             try
             {
-                Aspose.Pdf.Document pdfDoc0 = pdfdocument;
-
                 Aspose.Pdf.Document.OptimizationOptions pdfOptimizationOptions = new Aspose.Pdf.Document.OptimizationOptions();
                 // Merges identical streams and drops unreferenced objects and streams, which
                 // shrinks the file without changing visible content.
@@ -1133,11 +1127,11 @@ namespace LANRONOR
                 pdfOptimizationOptions.UnembedFonts = false;
                 //是否压缩图片
                 pdfOptimizationOptions.CompressImages = true;
-                pdfDoc0.OptimizeResources(pdfOptimizationOptions);
+                pdfdocument.OptimizeResources(pdfOptimizationOptions);
 
-                ((ItemInfomation)((ListViewPlus)(listViewPlus1)).Items[lv.Index].Tag).FileFullConvertPath = outPath;
+                ((ItemInfomation)listViewPlus1.Items[lv.Index].Tag).FileFullConvertPath = outPath;
 
-                pdfDoc0.Save(outPath, Aspose.Pdf.SaveFormat.Pdf);
+                pdfdocument.Save(outPath, Aspose.Pdf.SaveFormat.Pdf);
             }
             catch (Exception ex)
             {
@@ -1151,7 +1145,6 @@ namespace LANRONOR
                 listViewPlus1.SetStausPV(lv.Index, 100);
             }
             UpdateLstState(lv);
-            #endregion
         }
     }
 }

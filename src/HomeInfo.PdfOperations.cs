@@ -45,16 +45,16 @@ namespace LANRONOR
                 pass.Location = this.PointToScreen(new System.Drawing.Point(110, listViewPlus1.Location.Y + 20));
 
                 DialogResult dr = pass.ShowDialog();
-                bool isTrue = true;
+                bool locked = true;
                 // The dialog is shown again after every wrong password; the loop ends when a
                 // password opens the file or the user closes the dialog with something other than
                 // OK.
-                while (dr == DialogResult.OK && isTrue)
+                while (dr == DialogResult.OK && locked)
                 {
                     try
                     {
                         pdfDocument = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, pass.new_password);
-                        isTrue = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException) { dr = pass.ShowDialog(); }
                 }
@@ -124,8 +124,8 @@ namespace LANRONOR
                 doc.Pages.Add(pdfDocument.Pages[j]);
                 // Page copying fills only 0-90% of the progress bar; the last 10% is set in the
                 // finally block after saving. With count = 5, the third page shows 3*90/5 = 54.
-                int jd = (int)((sp * 90) / count);
-                listViewPlus1.SetStausPV(lv.Index, jd);
+                int progress = sp * 90 / count;
+                listViewPlus1.SetStausPV(lv.Index, progress);
             }
             try
             {
@@ -166,13 +166,13 @@ namespace LANRONOR
                 pass.StartPosition = FormStartPosition.Manual;
                 pass.Location = this.PointToScreen(new System.Drawing.Point(110, listViewPlus1.Location.Y + 20));
                 DialogResult dr = pass.ShowDialog();
-                bool isTrue = true;
-                while (dr == DialogResult.OK && isTrue)
+                bool locked = true;
+                while (dr == DialogResult.OK && locked)
                 {
                     try
                     {
                         pdfDocument = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, pass.new_password);
-                        isTrue = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException) { dr = pass.ShowDialog(); }
                 }
@@ -197,19 +197,19 @@ namespace LANRONOR
                     return;
                 }
             }
-            string pp = lv.SubItems[3].Text;
+            string pageText = lv.SubItems[3].Text;
             List<int> pdflist = new List<int>();
             string path = outPath;
             // A semicolon-separated selection makes one output file per group, for example "1-3;5"
             // gives parts [分割1] and [分割2].
-            if (pp.Contains(";"))
+            if (pageText.Contains(";"))
             {
-                string[] p = pp.Split(';');
-                for (int i = 0; i < p.Length; i++)
+                string[] groups = pageText.Split(';');
+                for (int i = 0; i < groups.Length; i++)
                 {
                     // Each group is parsed on its own; a group that parses to no pages writes no
                     // file.
-                    pdflist = GetPage(p[i]);
+                    pdflist = GetPage(groups[i]);
                     try
                     {
                         if (pdflist.Count > 0)
@@ -217,7 +217,7 @@ namespace LANRONOR
                             doc = new Aspose.Pdf.Document();
                             foreach (int page in pdflist)
                             {
-                                Aspose.Pdf.Page pageitem = pdfDocument.Pages[page]; doc.Pages.Add(pageitem);
+                                doc.Pages.Add(pdfDocument.Pages[page]);
                             }
                             // The recorded converted path is the base outPath, not each part's file
                             // name, because several files come out of one input.
@@ -232,14 +232,14 @@ namespace LANRONOR
             }
             else
             {
-                pdflist = GetPage(pp);
+                pdflist = GetPage(pageText);
                 // With no semicolon, every listed page goes into one file. Pages are added in the
                 // order given, and a repeated number adds that page twice.
                 if (pdflist.Count > 0)
                 {
                     foreach (int page in pdflist)
                     {
-                        Aspose.Pdf.Page pageitem = pdfDocument.Pages[page]; doc.Pages.Add(pageitem);
+                        doc.Pages.Add(pdfDocument.Pages[page]);
                     }
                     // This changes the shared outPath field itself, so a later use of it within
                     // this call sees the suffixed name.
@@ -258,8 +258,7 @@ namespace LANRONOR
                     for (int i = 1; i <= pdflist.Count; i++)
                     {
                         doc = new Aspose.Pdf.Document();
-                        Aspose.Pdf.Page p = pdfDocument.Pages[i];
-                        doc.Pages.Add(p);
+                        doc.Pages.Add(pdfDocument.Pages[i]);
                         ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                         doc.Save(outPath + string.Format("[分割{0}].pdf", i.ToString()));
                     }
@@ -356,10 +355,10 @@ namespace LANRONOR
                                 Mode= Aspose.Pdf.DocSaveOptions.RecognitionMode.Flow
                             };
 
-                            Aspose.Words.Document cmv = new Aspose.Words.Document();
+                            Aspose.Words.Document combined = new Aspose.Words.Document();
                             // The new Words document starts with a default section, which is
                             // cleared so that the output holds only appended pages.
-                            cmv.ChildNodes.Clear();
+                            combined.ChildNodes.Clear();
                             for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                             {
                                 Aspose.Words.Document newDocument;
@@ -371,7 +370,7 @@ namespace LANRONOR
 
                                     newDocument = new Aspose.Words.Document(ms);
 
-                                    cmv.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
+                                    combined.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
                                     // The one-page staging document is emptied after each page so
                                     // that the next save holds only the next page. When an
                                     // exception skips this step, the failed page stays in doc and
@@ -381,12 +380,12 @@ namespace LANRONOR
                                 catch (Exception ex) { continue; }
                                 finally
                                 {
-                                    int jd = (int)((sp * 100) / count);
-                                    listViewPlus1.SetStausPV(lv.Index, jd);
+                                    int progress = sp * 100 / count;
+                                    listViewPlus1.SetStausPV(lv.Index, progress);
                                 }
                                 
                             }
-                            cmv.Save(outPath);
+                            combined.Save(outPath);
                             // Jumps past the other formats to the cleanup label, so pdfDocument is
                             // freed before the using block disposes it.
                             goto end;
@@ -404,24 +403,24 @@ namespace LANRONOR
                             workbook.Worksheets.Clear();
                             for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                             {
-                                Workbook nw;
+                                Workbook pageBook;
                                 try
                                 {
                                     ms = new MemoryStream();
                                     doc.Pages.Add(pdfDocument.Pages[ii]);
                                     doc.Save(ms, sf);
-                                    nw = new Workbook(ms);
+                                    pageBook = new Workbook(ms);
                                     workbook.Worksheets.Add(ii.ToString());
                                     // If an earlier page failed, no sheet was added for it, so
                                     // index sp-1 no longer matches the newly added sheet.
-                                    workbook.Worksheets[sp - 1].Copy(nw.Worksheets[0]);
+                                    workbook.Worksheets[sp - 1].Copy(pageBook.Worksheets[0]);
                                     doc.Pages.Delete();
                                 }
                                 catch (Exception ex) { continue; }
                                 finally
                                 {
-                                    int jd = (int)((sp * 100) / count);
-                                    listViewPlus1.SetStausPV(lv.Index, jd);
+                                    int progress = sp * 100 / count;
+                                    listViewPlus1.SetStausPV(lv.Index, progress);
                                 }
                             }
                             workbook.Save(outPath);
@@ -443,25 +442,25 @@ namespace LANRONOR
                                 newPresentation.Slides.RemoveAt(0);
                                 for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                                 {
-                                    Presentation pre;
+                                    Presentation pageSlides;
                                     try
                                     {
                                         ms = new MemoryStream();
                                         doc.Pages.Add(pdfDocument.Pages[ii]);
                                         doc.Save(ms, Aspose.Pdf.SaveFormat.Pptx);
-                                        pre = new Presentation(ms);
+                                        pageSlides = new Presentation(ms);
 
                                         // Unlike the Word and Excel loops, doc is never emptied
                                         // here, so each save holds all pages so far; slide sp-1 of
                                         // that save is the page just added.
-                                        newPresentation.Slides.AddClone(pre.Slides[sp - 1]);
+                                        newPresentation.Slides.AddClone(pageSlides.Slides[sp - 1]);
                                         
                                     }
                                     catch (Exception ex) { continue; }
                                     finally
                                     {
-                                        int jd = (int)((sp * 100) / count);
-                                        listViewPlus1.SetStausPV(lv.Index, jd);
+                                        int progress = sp * 100 / count;
+                                        listViewPlus1.SetStausPV(lv.Index, progress);
                                     }
                                     // The presentation is saved after every page, so the file on
                                     // disk grows as pages are processed.
@@ -488,8 +487,8 @@ namespace LANRONOR
                             ImageResolutionY = 300
                         };
 
-                        Aspose.Words.Document cmv = new Aspose.Words.Document();
-                        cmv.ChildNodes.Clear();
+                        Aspose.Words.Document combined = new Aspose.Words.Document();
+                        combined.ChildNodes.Clear();
 
                         for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                         {
@@ -502,19 +501,19 @@ namespace LANRONOR
 
                                 newDocument = new Aspose.Words.Document(ms);
 
-                                cmv.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
+                                combined.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
                                 doc.Pages.Delete();
                             }
                             catch (Exception ex) { continue; }
                             finally
                             {
-                                int jd = (int)((sp * 100) / count);
-                                listViewPlus1.SetStausPV(lv.Index, jd);
+                                int progress = sp * 100 / count;
+                                listViewPlus1.SetStausPV(lv.Index, progress);
                             }
 
 
                         }
-                        cmv.Save(outPath, Aspose.Words.SaveFormat.WordML);
+                        combined.Save(outPath, Aspose.Words.SaveFormat.WordML);
                     }
                     else
                     {
@@ -536,15 +535,15 @@ namespace LANRONOR
 
                                 // The upload name is a timestamp to the second, and the same name
                                 // is later used to ask for the converted download.
-                                string renameFileName0 = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
+                                string uploadName = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
                                 if (HomeInfo.isReg == false)
                                 {
-                                    string tempPath0 = Application.StartupPath + "\\temp\\";
-                                    if (!Directory.Exists(tempPath0))
+                                    string tempDir = Application.StartupPath + "\\temp\\";
+                                    if (!Directory.Exists(tempDir))
                                     {
-                                        Directory.CreateDirectory(tempPath0);
+                                        Directory.CreateDirectory(tempDir);
                                     }
-                                    string tempFileName0 = tempPath0 + Guid.NewGuid().ToString() + "_temp.pdf";
+                                    string tempFile = tempDir + Guid.NewGuid().ToString() + "_temp.pdf";
                                     for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                                     {
                                         try
@@ -553,25 +552,25 @@ namespace LANRONOR
                                             // each saved PDF to the end of the temp file. The
                                             // pages are joined byte by byte, not merged as PDF
                                             // documents.
-                                            using (FileStream fStream = new FileStream(tempFileName0, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                                            using (FileStream fStream = new FileStream(tempFile, FileMode.OpenOrCreate, FileAccess.ReadWrite))
                                             {
-                                                MemoryStream ms0 = new MemoryStream();
+                                                MemoryStream pageStream = new MemoryStream();
                                                 // doc is never emptied in this loop, so each
                                                 // appended save repeats all earlier pages too.
                                                 doc.Pages.Add(pdfDocument.Pages[ii]);
-                                                doc.Save(ms0, Aspose.Pdf.SaveFormat.Pdf);
-                                                ms0.Position = fStream.Length;
-                                                fStream.Write(ms0.ToArray(), 0, ms0.ToArray().Length);
+                                                doc.Save(pageStream, Aspose.Pdf.SaveFormat.Pdf);
+                                                pageStream.Position = fStream.Length;
+                                                fStream.Write(pageStream.ToArray(), 0, pageStream.ToArray().Length);
                                             }
                                         }
-                                        catch (Exception ex0) { }
+                                        catch (Exception ex) { }
                                     }
 
                                     // A positive result means the upload succeeded; the OCR
                                     // progress thread then runs while the conversion result is
                                     // fetched.
-                                    int ress = UpSound_Request(Common.address1, tempFileName0, renameFileName0, lv.Index);
-                                    if (ress > 0)
+                                    int res = UpSound_Request(Common.address1, tempFile, uploadName, lv.Index);
+                                    if (res > 0)
                                     {
                                         OCRObj obj = new OCRObj();
                                         obj.Index = lv.Index;
@@ -580,7 +579,7 @@ namespace LANRONOR
                                         ocr_thread.IsBackground = true;
                                         ocr_thread.Start(obj);
 
-                                        string downloadTempAdress = Common.GetPDFWebUrl(renameFileName0, suffix, Common.address2);
+                                        string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
                                         listViewPlus1.SetStausPV(index, 100);
                                         if (ocr_thread != null)
                                         {
@@ -598,9 +597,9 @@ namespace LANRONOR
                                             model = "2";
                                             ini.Write_ini("model", "2", "Node");
                                             // 提示转换失败
-                                            CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                            load.StartPosition = FormStartPosition.CenterScreen;
-                                            load.ShowDialog();
+                                            CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                            complete.StartPosition = FormStartPosition.CenterScreen;
+                                            complete.ShowDialog();
                                             // This early return skips UpdateLstState, so the item
                                             // is not marked as finished.
                                             return;
@@ -608,18 +607,18 @@ namespace LANRONOR
                                         ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                         DownloadFile(downloadTempAdress, outPath, lv.Index);
                                         listViewPlus1.SetStausPV(lv.Index, 100);
-                                        Common.DelectDir(tempPath0);
+                                        Common.DelectDir(tempDir);
                                     }
                                     else
                                     {
                                         rdbModel2.Checked = true;
                                         model = "2";
                                         ini.Write_ini("model", "2", "Node");
-                                        Common.DelectDir(tempPath0);
+                                        Common.DelectDir(tempDir);
                                         // 提示转换失败
-                                        CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                        load.StartPosition = FormStartPosition.CenterScreen;
-                                        load.ShowDialog();
+                                        CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                        complete.StartPosition = FormStartPosition.CenterScreen;
+                                        complete.ShowDialog();
                                     }
                                 }
                                 else
@@ -669,7 +668,7 @@ namespace LANRONOR
                                     }
                                     else
                                     {
-                                        string tolocalpath0 = ((ItemInfomation)lv.Tag).FileFullPath;
+                                        string sourcePath = ((ItemInfomation)lv.Tag).FileFullPath;
                                         //扫描提醒CMD
                                         if ((suffix == ".doc" || suffix == ".docx")
                                             && lastpage <= 500)
@@ -682,7 +681,7 @@ namespace LANRONOR
                                             ocr_thread.Start(obj);
 
                                             //cmd服务器转换
-                                            if (CMD2Pwd(tolocalpath0, outPath))
+                                            if (CMD2Pwd(sourcePath, outPath))
                                             {
                                                 listViewPlus1.SetStausPV(index, 100);
                                                 if (ocr_thread != null)
@@ -699,7 +698,7 @@ namespace LANRONOR
                                             }
                                         }
                                         //扫描提醒网盘
-                                        int res = UpSound_Request(Common.address1, tolocalpath0, renameFileName0, lv.Index);
+                                        int res = UpSound_Request(Common.address1, sourcePath, uploadName, lv.Index);
                                         if (res > 0)
                                         {
                                             OCRObj obj = new OCRObj();
@@ -708,7 +707,7 @@ namespace LANRONOR
                                             ocr_thread = new Thread(new ParameterizedThreadStart(OCRWrite));
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(obj);
-                                            string downloadTempAdress = Common.GetPDFWebUrl(renameFileName0, suffix, Common.address2);
+                                            string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
                                             listViewPlus1.SetStausPV(index, 100);
                                             if (ocr_thread != null)
                                             {
@@ -719,9 +718,9 @@ namespace LANRONOR
                                                 rdbModel2.Checked = true;
                                                 model = "2";
                                                 ini.Write_ini("model", "2", "Node");
-                                                CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                                load.StartPosition = FormStartPosition.CenterScreen;
-                                                load.ShowDialog();
+                                                CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                                complete.StartPosition = FormStartPosition.CenterScreen;
+                                                complete.ShowDialog();
                                             }
                                             else
                                             {
@@ -736,9 +735,9 @@ namespace LANRONOR
                                             model = "2";
                                             ini.Write_ini("model", "2", "Node");
 
-                                            CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                            load.StartPosition = FormStartPosition.CenterScreen;
-                                            load.ShowDialog();
+                                            CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                            complete.StartPosition = FormStartPosition.CenterScreen;
+                                            complete.ShowDialog();
                                         }
                                     }
                                 }
@@ -756,19 +755,19 @@ namespace LANRONOR
                                     {
                                         using (FileStream fStream = new FileStream(outPath, FileMode.OpenOrCreate, FileAccess.ReadWrite))
                                         {
-                                            MemoryStream ms0 = new MemoryStream();
+                                            MemoryStream pageStream = new MemoryStream();
                                             doc.Pages.Add(pdfDocument.Pages[ii]);
-                                            doc.Save(ms0, sf);
-                                            ms0.Position = fStream.Length;
-                                            fStream.Write(ms0.ToArray(), 0, ms0.ToArray().Length);
+                                            doc.Save(pageStream, sf);
+                                            pageStream.Position = fStream.Length;
+                                            fStream.Write(pageStream.ToArray(), 0, pageStream.ToArray().Length);
                                         }
                                     }
                                     catch (Exception ex) { continue; }
                                     finally
                                     {
-                                        int jd = (int)((sp * 100) / count);
+                                        int progress = sp * 100 / count;
 
-                                        listViewPlus1.SetStausPV(lv.Index, jd);
+                                        listViewPlus1.SetStausPV(lv.Index, progress);
                                     }
                                 }
                             }
@@ -788,7 +787,7 @@ namespace LANRONOR
                 pass.StartPosition = FormStartPosition.Manual;
                 pass.Location = this.PointToScreen(new System.Drawing.Point(110, listViewPlus1.Location.Y + 20));
                 DialogResult dr = pass.ShowDialog();
-                bool isTrue = true;
+                bool locked = true;
                 // Inside the password handler the format choice is repeated, because the try
                 // block's local variables cannot be seen here.
                 Aspose.Pdf.DocSaveOptions.DocFormat saveFormat = Aspose.Pdf.DocSaveOptions.DocFormat.DocX;
@@ -814,7 +813,7 @@ namespace LANRONOR
                         sf = Aspose.Pdf.SaveFormat.Epub; break;
                 }
                 Aspose.Pdf.Document pdfDocument = null;
-                while (dr == DialogResult.OK && isTrue)
+                while (dr == DialogResult.OK && locked)
                 {
                     try
                     {
@@ -842,30 +841,29 @@ namespace LANRONOR
                                 count = num;
                             }
                         }
-                        #region old
                         // With the password known, mode 1 under 500 pages uploads a page-limited
                         // temp file. Every other case falls back to the local path, which builds a
                         // Word document and saves it in the target extension's format.
                         if (rdbModel1.Checked && lastpage < 500)
                         {
-                            string renameFileName0 = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
-                            string tempPath0 = Application.StartupPath + "\\temp\\";
-                            if (!Directory.Exists(tempPath0))
+                            string uploadName = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
+                            string tempDir = Application.StartupPath + "\\temp\\";
+                            if (!Directory.Exists(tempDir))
                             {
-                                Directory.CreateDirectory(tempPath0);
+                                Directory.CreateDirectory(tempDir);
                             }
-                            string tempFileName0 = tempPath0 + Guid.NewGuid().ToString() + "_temp.pdf";
+                            string tempFile = tempDir + Guid.NewGuid().ToString() + "_temp.pdf";
                             for (int i = firstpage; i <= lastpage; i++)
                             {
                                 try
                                 {
-                                    using (FileStream fStream = new FileStream(tempFileName0, FileMode.OpenOrCreate, FileAccess.ReadWrite))
+                                    using (FileStream fStream = new FileStream(tempFile, FileMode.OpenOrCreate, FileAccess.ReadWrite))
                                     {
-                                        MemoryStream ms0 = new MemoryStream();
+                                        MemoryStream pageStream = new MemoryStream();
                                         doc.Pages.Add(pdfDocument.Pages[i]);
-                                        doc.Save(ms0, Aspose.Pdf.SaveFormat.Pdf);
-                                        ms0.Position = fStream.Length;
-                                        fStream.Write(ms0.ToArray(), 0, ms0.ToArray().Length);
+                                        doc.Save(pageStream, Aspose.Pdf.SaveFormat.Pdf);
+                                        pageStream.Position = fStream.Length;
+                                        fStream.Write(pageStream.ToArray(), 0, pageStream.ToArray().Length);
                                     }
                                 }
                                 catch { }
@@ -873,7 +871,7 @@ namespace LANRONOR
 
                             // The temp file written from the decrypted pages is uploaded; the
                             // original file with its password is not.
-                            int res = UpSound_Request(Common.address1, tempFileName0, renameFileName0, lv.Index);
+                            int res = UpSound_Request(Common.address1, tempFile, uploadName, lv.Index);
                             if (res > 0)
                             {
                                 OCRObj obj = new OCRObj();
@@ -883,7 +881,7 @@ namespace LANRONOR
                                 ocr_thread.IsBackground = true;
                                 ocr_thread.Start(obj);
 
-                                string downloadTempAdress = Common.GetPDFWebUrl(renameFileName0, suffix, Common.address2);
+                                string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
                                 listViewPlus1.SetStausPV(index, 100);
                                 if (ocr_thread != null)
                                 {
@@ -896,29 +894,29 @@ namespace LANRONOR
                                     model = "2";
                                     ini.Write_ini("model", "2", "Node");
                                     // 提示转换失败
-                                    CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                    load.StartPosition = FormStartPosition.CenterScreen;
-                                    load.ShowDialog();
+                                    CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                    complete.StartPosition = FormStartPosition.CenterScreen;
+                                    complete.ShowDialog();
                                     return;
                                 }
                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                 DownloadFile(downloadTempAdress, outPath, lv.Index);
                                 listViewPlus1.SetStausPV(lv.Index, 100);
-                                Common.DelectDir(tempPath0);
+                                Common.DelectDir(tempDir);
                             }
                             else
                             {
                                 rdbModel2.Checked = true;
                                 model = "2";
                                 ini.Write_ini("model", "2", "Node");
-                                Common.DelectDir(tempPath0);
+                                Common.DelectDir(tempDir);
                                 // 提示转换失败
-                                CompleteTips load = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
-                                load.StartPosition = FormStartPosition.CenterScreen;
-                                load.ShowDialog();
+                                CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
+                                complete.StartPosition = FormStartPosition.CenterScreen;
+                                complete.ShowDialog();
                             }
 
-                            isTrue = false;
+                            locked = false;
                         }
                         else
                         {
@@ -931,8 +929,8 @@ namespace LANRONOR
                                 Mode=Aspose.Pdf.DocSaveOptions.RecognitionMode.Flow
                             };
 
-                            Aspose.Words.Document cmv = new Aspose.Words.Document();
-                            cmv.ChildNodes.Clear();
+                            Aspose.Words.Document combined = new Aspose.Words.Document();
+                            combined.ChildNodes.Clear();
                             for (int ii = firstpage, sp = 1; ii <= lastpage; ii++, sp++)
                             {
                                 Aspose.Words.Document newDocument;
@@ -944,21 +942,20 @@ namespace LANRONOR
 
                                     newDocument = new Aspose.Words.Document(ms);
 
-                                    cmv.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
+                                    combined.AppendDocument(newDocument, Aspose.Words.ImportFormatMode.KeepSourceFormatting);
                                     doc.Pages.Delete();
                                 }
                                 catch (Exception ex) { continue; }
                                 finally
                                 {
-                                    int jd = (int)((sp * 100) / count);
-                                    listViewPlus1.SetStausPV(lv.Index, jd);
+                                    int progress = sp * 100 / count;
+                                    listViewPlus1.SetStausPV(lv.Index, progress);
                                 }
 
                             }
-                            cmv.Save(outPath);
-                            isTrue = false;
+                            combined.Save(outPath);
+                            locked = false;
                         }
-                        #endregion
                     }
                     catch (Aspose.Pdf.InvalidPasswordException) { dr = pass.ShowDialog(); }
                     finally { if (pdfDocument != null) pdfDocument.Dispose(); }

@@ -23,25 +23,23 @@ namespace LANRONOR
         /// </summary>
         private bool CMD2Pwd(string inputPath, string outPath)
         {
-            bool flage = false;
+            bool converted = false;
             try
             {
                 Process myprocess = new Process();
-                string p = System.AppDomain.CurrentDomain.BaseDirectory;
-                myprocess.StartInfo.FileName = Path.Combine(p, "pri\\pd360web");
+                string baseDir = System.AppDomain.CurrentDomain.BaseDirectory;
+                myprocess.StartInfo.FileName = Path.Combine(baseDir, "pri\\pd360web");
                 myprocess.StartInfo.UseShellExecute = false;
                 string inpath = "\"" + inputPath + "\"";
                 string outp = "\"" + outPath + "\"";
                 string op = " pdf2office " + inpath + " " + outp + " " + "ZZDSPC";
                 myprocess.StartInfo.Arguments = op;
-                myprocess.StartInfo.UseShellExecute = false;
                 myprocess.StartInfo.CreateNoWindow = true;
                 myprocess.StartInfo.RedirectStandardInput = true;
                 myprocess.StartInfo.RedirectStandardOutput = true;
                 myprocess.StartInfo.RedirectStandardError = true;
                 myprocess.ErrorDataReceived += new DataReceivedEventHandler(Output);
                 myprocess.OutputDataReceived += new DataReceivedEventHandler(p_OutputDataReceived);
-                myprocess.StartInfo.UseShellExecute = false;
 
                 myprocess.Start();
                 myprocess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
@@ -53,12 +51,12 @@ namespace LANRONOR
                 myprocess.Dispose();
                 if (System.IO.File.Exists(outPath))
                 {
-                    flage = true;
+                    converted = true;
                 }
             }
             catch (Exception EX)
             { }
-            return flage;
+            return converted;
         }
         private void Output(object sendProcess, DataReceivedEventArgs output)
         {
@@ -242,13 +240,13 @@ namespace LANRONOR
                 // visible when the others are hidden next.
                 for (int i = 0; i < endPage; i++)
                 {
-                    ((Worksheet)Xls.Worksheets[i]).IsVisible = true;
+                    Xls.Worksheets[i].IsVisible = true;
                 }
                 // This hides every sheet but the first of the range (index startPage-1). Each
                 // later save in the loop then renders one sheet at a time.
                 for (int i = 0; i < Xls.Worksheets.Count; i++)
                 {
-                    ((Worksheet)Xls.Worksheets[i]).IsVisible = i == startPage - 1;
+                    Xls.Worksheets[i].IsVisible = i == startPage - 1;
                 }
 
                 for (int m = startPage - 1, k = 1; m < endPage; m++, k++)
@@ -266,8 +264,8 @@ namespace LANRONOR
                         // lstpage1 holds 1..endPage, so lstpage1[m]-1 equals m.
                         if (m < lstpage1.Count - 1)
                         {
-                            ((Worksheet)Xls.Worksheets[lstpage1[m + 1] - 1]).IsVisible = true;
-                            ((Worksheet)Xls.Worksheets[lstpage1[m] - 1]).IsVisible = false;
+                            Xls.Worksheets[lstpage1[m + 1] - 1].IsVisible = true;
+                            Xls.Worksheets[lstpage1[m] - 1].IsVisible = false;
                         }
                     }
                     catch
@@ -460,11 +458,11 @@ namespace LANRONOR
                         for (int i = 0; i < totalCount; i++)
                         {
                             #region 正常获取图片
-                            Aspose.Pdf.Page pages = doc.Pages.Add();
+                            Aspose.Pdf.Page page = doc.Pages.Add();
                             FileStream fileimage = new FileStream(((ItemInfomation)listViewPlus1.Items[i].Tag).FileFullPath, FileMode.Open, FileAccess.Read);
                             byte[] byimg = new byte[fileimage.Length];
                             // The whole file is read into memory, and Bitmap reads that copy.
-                            fileimage.Read(byimg, 0, int.Parse(fileimage.Length.ToString()));
+                            fileimage.Read(byimg, 0, (int)fileimage.Length);
                             MemoryStream memoryStream = new MemoryStream(byimg);
                             // The Bitmap is used only for its pixel width and height, which become
                             // the page size in points.
@@ -473,21 +471,21 @@ namespace LANRONOR
                             fileimage.Dispose();
                             // set the margin to 0
 
-                            pages.PageInfo.Margin.Bottom = 0;
-                            pages.PageInfo.Margin.Top = 0;
-                            pages.PageInfo.Margin.Left = 0;
-                            pages.PageInfo.Margin.Right = 0;
+                            page.PageInfo.Margin.Bottom = 0;
+                            page.PageInfo.Margin.Top = 0;
+                            page.PageInfo.Margin.Left = 0;
+                            page.PageInfo.Margin.Right = 0;
                             //set the page size depending on the image size
 
 
 
-                            pages.SetPageSize(img.Width, img.Height);
+                            page.SetPageSize(img.Width, img.Height);
                             // The crop box matches the image size, so with zero margins the page
                             // shows only the image.
-                            pages.CropBox = new Aspose.Pdf.Rectangle(0, 0, img.Width, img.Height);
+                            page.CropBox = new Aspose.Pdf.Rectangle(0, 0, img.Width, img.Height);
                             // create an instance and add to the paragraphs                    
                             Aspose.Pdf.Image imgInPdf = new Aspose.Pdf.Image();
-                            pages.Paragraphs.Add(imgInPdf);
+                            page.Paragraphs.Add(imgInPdf);
                             // set the location of image to Aspose.PDF.Image.Imagestream
                             imgInPdf.ImageStream = memoryStream;
                             Thread.Sleep(2000);
@@ -502,29 +500,29 @@ namespace LANRONOR
                 {
                     Aspose.Pdf.Document doc = new Aspose.Pdf.Document();
                     #region 正常获取图片
-                    Aspose.Pdf.Page pages = doc.Pages.Add();
+                    Aspose.Pdf.Page page = doc.Pages.Add();
                     FileStream fileimage = new FileStream(((ItemInfomation)lv.Tag).FileFullPath, FileMode.Open, FileAccess.Read);
                     byte[] byimg = new byte[fileimage.Length];
-                    fileimage.Read(byimg, 0, int.Parse(fileimage.Length.ToString()));
+                    fileimage.Read(byimg, 0, (int)fileimage.Length);
                     MemoryStream memoryStream = new MemoryStream(byimg);
                     Bitmap img = new Bitmap(memoryStream);
                     fileimage.Close();
                     fileimage.Dispose();
                     // set the margin to 0
 
-                    pages.PageInfo.Margin.Bottom = 0;
-                    pages.PageInfo.Margin.Top = 0;
-                    pages.PageInfo.Margin.Left = 0;
-                    pages.PageInfo.Margin.Right = 0;
+                    page.PageInfo.Margin.Bottom = 0;
+                    page.PageInfo.Margin.Top = 0;
+                    page.PageInfo.Margin.Left = 0;
+                    page.PageInfo.Margin.Right = 0;
                     //set the page size depending on the image size
 
 
 
-                    pages.SetPageSize(img.Width, img.Height);
-                    pages.CropBox = new Aspose.Pdf.Rectangle(0, 0, img.Width, img.Height);
+                    page.SetPageSize(img.Width, img.Height);
+                    page.CropBox = new Aspose.Pdf.Rectangle(0, 0, img.Width, img.Height);
                     // create an instance and add to the paragraphs                    
                     Aspose.Pdf.Image imgInPdf = new Aspose.Pdf.Image();
-                    pages.Paragraphs.Add(imgInPdf);
+                    page.Paragraphs.Add(imgInPdf);
                     // set the location of image to Aspose.PDF.Image.Imagestream
                     imgInPdf.ImageStream = memoryStream;
                     #endregion
@@ -570,7 +568,7 @@ namespace LANRONOR
             }
         }
 
-        private void FileToIMG(string fileType, int index, ListViewItem lv, Aspose.Pdf.Document pdfDoc, string convettype)
+        private void FileToIMG(string fileType, int index, ListViewItem lv, Aspose.Pdf.Document pdfDoc, string convertType)
         {
             // For image output, outPath is used as a folder, not a file prefix, and is created if
             // it is missing.
@@ -596,15 +594,15 @@ namespace LANRONOR
                 pw.StartPosition = FormStartPosition.Manual;
                 pw.Location = this.PointToScreen(new System.Drawing.Point(110, this.listViewPlus1.Location.Y + 20));
                 DialogResult d = pw.ShowDialog();
-                bool isFunctions = true;
+                bool locked = true;
                 // The loop keeps prompting until a password opens the file or the dialog returns
                 // something other than OK.
-                while (d == DialogResult.OK & isFunctions)
+                while (d == DialogResult.OK & locked)
                 {
                     try
                     {
                         pdfDoc = new Aspose.Pdf.Document(((ItemInfomation)lv.Tag).FileFullPath, pw.new_password);
-                        isFunctions = false;
+                        locked = false;
                     }
                     catch (Aspose.Pdf.InvalidPasswordException ex1)
                     {
@@ -659,8 +657,7 @@ namespace LANRONOR
                     allNum = maxPageSize;
                 }
             }
-            string file = null;
-            file = Path.GetFileNameWithoutExtension(((ItemInfomation)lv.Tag).FileFullPath);
+            string file = Path.GetFileNameWithoutExtension(((ItemInfomation)lv.Tag).FileFullPath);
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + "\\" + file + endPage + ".jpg";
             for (int m = startPage, k = 1; m <= endPage; m++, k++)
             {
@@ -674,7 +671,7 @@ namespace LANRONOR
                 { }
                 finally
                 {
-                    if (convettype == "pdf")
+                    if (convertType == "pdf")
                     {
                         int num = k * 100 / allNum;
                         listViewPlus1.SetStausPV(lv.Index, num);
@@ -693,12 +690,12 @@ namespace LANRONOR
         }
         public void UpdateLstState(ListViewItem lv)
         {
-            ((ItemInfomation)lv.Tag).Status = (ListControls.StatusType)StatusType.Converted;
+            ((ItemInfomation)lv.Tag).Status = StatusType.Converted;
             lstviews.Remove(((ItemInfomation)lv.Tag).FileFullPath);
             var allConverted = true;
             for (int i = 0; i < listViewPlus1.Items.Count; i++)
             {
-                if (((ItemInfomation)listViewPlus1.Items[i].Tag).Status != (ListControls.StatusType)StatusType.Converted)
+                if (((ItemInfomation)listViewPlus1.Items[i].Tag).Status != StatusType.Converted)
                     allConverted = false;
             }
             // Conversions call this on the worker thread; Mono's Windows Forms must be touched from the
