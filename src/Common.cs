@@ -20,11 +20,11 @@ namespace LANRONOR
         /// <summary>服务根地址（以 / 结尾），如 http://127.0.0.1:8650/</summary>
         public static string ServiceUrl = ConfigurationManager.AppSettings["ServiceUrl"] ?? "";
 
-        /// <summary>上传地址（UpSound_Request 的 multipart POST）</summary>
-        public static string address1 { get { return ServiceUrl + "upload"; } }
+        /// <summary>上传地址（UploadFile 的 multipart POST）</summary>
+        public static string UploadAddress { get { return ServiceUrl + "upload"; } }
 
         /// <summary>在线转换地址（GetPDFWebUrl）</summary>
-        public static string address2 { get { return ServiceUrl + "convert"; } }
+        public static string ConvertAddress { get { return ServiceUrl + "convert"; } }
 
         private const string NULL = "lanronor_null";
 
@@ -53,7 +53,7 @@ namespace LANRONOR
         /// <summary>
         /// 统计启动次数，失败忽略。
         /// </summary>
-        public void Ag(string isReg, string title, string source, string buytype)
+        public void ReportStart(string isReg, string title, string source, string buytype)
         {
             Http(ServiceUrl + "start?isreg=" + Esc(isReg) + "&title=" + Esc(title) + "&source=" + Esc(source)
                 + "&by=" + Esc(buytype) + "&code=" + Esc(GetMNum()));
@@ -145,15 +145,15 @@ namespace LANRONOR
         /// <summary>
         /// 请求服务端把已上传的 fileName 转换为 ext，返回下载地址或 "lanronor_null"。
         /// </summary>
-        public static string GetPDFWebUrl(string fileName, string ext, string address2)
+        public static string GetPDFWebUrl(string fileName, string ext, string address)
         {
-            return Reply(Http(address2 + "?file=" + Esc(fileName) + "&ext=" + Esc(ext), null, 3000000));
+            return Reply(Http(address + "?file=" + Esc(fileName) + "&ext=" + Esc(ext), null, 3000000));
         }
 
         /// <summary>
         /// 删除文件夹及其全部内容。
         /// </summary>
-        public static void DelectDir(string path)
+        public static void DeleteDir(string path)
         {
             try
             {

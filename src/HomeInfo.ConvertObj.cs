@@ -134,7 +134,7 @@ namespace LANRONOR
                                             // A result greater than zero is treated as a
                                             // successful upload. Zero or a negative value takes
                                             // the fallback branch below.
-                                            int result = UpSound_Request(Common.address1, uploadPath, ocrFileName, lv.Index);
+                                            int result = UploadFile(Common.UploadAddress, uploadPath, ocrFileName, lv.Index);
                                             if (result > 0)
                                             {
                                                 OCRObj ocr = new OCRObj();
@@ -148,7 +148,7 @@ namespace LANRONOR
                                                 ocr_thread.IsBackground = true;
                                                 ocr_thread.Start(ocr);
 
-                                                string url = Common.GetPDFWebUrl(ocrFileName, wordExt, Common.address2);
+                                                string url = Common.GetPDFWebUrl(ocrFileName, wordExt, Common.ConvertAddress);
                                                 listViewPlus1.SetStausPV(index, 100);
                                                 if (ocr_thread != null)
                                                 {
@@ -187,7 +187,7 @@ namespace LANRONOR
                                                 // Deletes the whole temp folder, not only this
                                                 // item's two files. Any other temp file under
                                                 // StartupPath\temp goes with it.
-                                                Common.DelectDir(temppath);
+                                                Common.DeleteDir(temppath);
                                             }
                                             else
                                             {
@@ -197,7 +197,7 @@ namespace LANRONOR
                                                 rdbModel2.Checked = true;
                                                 model = "2";
                                                 ini.Write_ini("model", "2", "Node");
-                                                Common.DelectDir(temppath);
+                                                Common.DeleteDir(temppath);
                                                 CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
                                                 complete.StartPosition = FormStartPosition.CenterScreen;
                                                 complete.ShowDialog();
@@ -288,7 +288,7 @@ namespace LANRONOR
                                                 continue;
                                             }
                                         }
-                                        int result = UpSound_Request(Common.address1, uploadPath, ocrFileName, lv.Index);
+                                        int result = UploadFile(Common.UploadAddress, uploadPath, ocrFileName, lv.Index);
 
                                         if (result > 0)
                                         {
@@ -298,7 +298,7 @@ namespace LANRONOR
                                             ocr_thread = new Thread(OCRWrite);
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(ocr);
-                                            string url = Common.GetPDFWebUrl(ocrFileName, excelExt, Common.address2);
+                                            string url = Common.GetPDFWebUrl(ocrFileName, excelExt, Common.ConvertAddress);
                                             listViewPlus1.SetStausPV(index, 100);
                                             if (ocr_thread != null)
                                             {
@@ -325,14 +325,14 @@ namespace LANRONOR
                                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + excelExt;
                                                 listViewPlus1.SetStausPV(lv.Index, 100);
                                             }
-                                            Common.DelectDir(temppath);
+                                            Common.DeleteDir(temppath);
                                         }
                                         else
                                         {
                                             rdbModel2.Checked = true;
                                             model = "2";
                                             ini.Write_ini("model", "2", "Node");
-                                            Common.DelectDir(temppath);
+                                            Common.DeleteDir(temppath);
                                             CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
                                             complete.StartPosition = FormStartPosition.CenterScreen;
                                             complete.ShowDialog();

@@ -697,7 +697,7 @@ namespace LANRONOR
             this.ucHuifu.LableForeColor = Color.FromArgb(102, 102, 102);
             resources.ApplyResources(this.ucHuifu, "ucHuifu");
             this.ucHuifu.Name = "ucHuifu";
-            this.ucHuifu.MouseClick += new MouseEventHandler(this.ucMerge2_MouseClick);
+            this.ucHuifu.MouseClick += new MouseEventHandler(this.ucHuifu_MouseClick);
             this.ucHuifu.MouseHover += new EventHandler(this.ucHuifu_MouseHover);
             // ucCompression
             this.ucCompression.BackColor = Color.FromArgb(240, 246, 254);
@@ -709,7 +709,7 @@ namespace LANRONOR
             this.ucCompression.LableForeColor = Color.FromArgb(102, 102, 102);
             resources.ApplyResources(this.ucCompression, "ucCompression");
             this.ucCompression.Name = "ucCompression";
-            this.ucCompression.MouseClick += new MouseEventHandler(this.btnComper_MouseClick);
+            this.ucCompression.MouseClick += new MouseEventHandler(this.ucCompression_MouseClick);
             this.ucCompression.MouseHover += new EventHandler(this.ucCompression_MouseHover);
             // comboBoxPage1
             resources.ApplyResources(this.comboBoxPage1, "comboBoxPage1");

@@ -73,7 +73,7 @@ namespace LANRONOR
             }
         }
         #region OCR转换
-        private void ucMerge2_MouseClick(object sender, MouseEventArgs e)
+        private void ucHuifu_MouseClick(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
@@ -82,7 +82,7 @@ namespace LANRONOR
                 {
                     progressBar3.Visible = true;
                     ucHuifu.Visible = false;
-                    this.DownLoadConvet("4");
+                    this.DownloadTool("4");
                     return;
                 }
                 try
@@ -215,7 +215,7 @@ namespace LANRONOR
             catch { }
         }
         #region  工具产品下载和验证
-        public void DownLoadConvet(string ptype)
+        public void DownloadTool(string ptype)
         {
             string downurl;
             string downloadtemp = string.Empty;
@@ -278,7 +278,7 @@ namespace LANRONOR
             int progressValue = Convert.ToInt32(value);
             if (progressValue >= 100)
                 progressValue = 100;
-            this.progressBar3.Value = Convert.ToInt32(progressValue);
+            this.progressBar3.Value = progressValue;
         }
         private void DownloadOCRFile(string url, string filename)
         {
@@ -517,16 +517,16 @@ namespace LANRONOR
                 });
             }
         }
-        private void btnComper_MouseClick(object sender, MouseEventArgs e)
+        private void ucCompression_MouseClick(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left)
             {
                 string apppath = Common.GetPDF360Path();
                 if (string.IsNullOrEmpty(apppath))
                 {
                     progressBar1.Visible = true;
                     ucCompression.Visible = false;
-                    this.DownLoadConvet("2");
+                    this.DownloadTool("2");
                     return;
                 }
                 try
@@ -575,14 +575,14 @@ namespace LANRONOR
         }
         private void ucVideo_MouseClick(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && e.Button == MouseButtons.Left)
+            if (e.Button == MouseButtons.Left)
             {
                 string apppath = Common.GetVideoPath();
                 if (string.IsNullOrEmpty(apppath))
                 {
                     progressBar2.Visible = true;
                     ucVideo.Visible = false;
-                    this.DownLoadConvet("3");
+                    this.DownloadTool("3");
                     return;
                 }
                 try
@@ -642,7 +642,7 @@ namespace LANRONOR
         {
             toolTip1.SetToolTip(ucHuifu, "可以将图片或pdf扫描件里的文字识别成word,excel,txt等格式");
         }
-        public int UpSound_Request(string address, string fileNamePath, string saveName, int index)
+        public int UploadFile(string address, string fileNamePath, string saveName, int index)
         {
             int rt = 0;
             FileStream fs = new FileStream(fileNamePath, FileMode.Open, FileAccess.Read);
@@ -673,7 +673,6 @@ namespace LANRONOR
 
             webrequest.ContentType = "multipart/form-data; boundary=" + strBoundary;
             long length = fs.Length + postHeaderBytes.Length + boundarybytes.Length;
-            long fileLength = fs.Length;
 
             webrequest.ContentLength = length;
             try
@@ -682,7 +681,6 @@ namespace LANRONOR
                 int bufferLength = 4096;
                 byte[] buffer = new byte[bufferLength];
                 long offset = 0;
-                DateTime startTime = DateTime.Now;
                 int size = r.Read(buffer, 0, bufferLength);
                 Stream strm = webrequest.GetRequestStream();
                 strm.Write(postHeaderBytes, 0, postHeaderBytes.Length);
@@ -691,10 +689,7 @@ namespace LANRONOR
                 {
                     strm.Write(buffer, 0, size);
                     offset += size;
-                    double speed = offset / (DateTime.Now - startTime).TotalSeconds;
-                    string currentUpload = Convert.ToInt32((offset * 50 / length).ToString("F0")).ToString();
-
-                    listViewPlus1.SetStausPV(index, int.Parse(currentUpload));
+                    listViewPlus1.SetStausPV(index, (int)(offset * 50 / length));
 
 
                     Application.DoEvents();
@@ -727,7 +722,7 @@ namespace LANRONOR
             }
             return rt;
         }
-        public int UpSound_Request(string address, FileStream fs, string saveName, int index)
+        public int UploadFile(string address, FileStream fs, string saveName, int index)
         {
             int rt = 0;
 
@@ -760,7 +755,6 @@ namespace LANRONOR
 
             webrequest.ContentType = "multipart/form-data; boundary=" + strBoundary;
             long length = fs.Length + postHeaderBytes.Length + boundarybytes.Length;
-            long fileLength = fs.Length;
 
             webrequest.ContentLength = length;
 
@@ -770,7 +764,6 @@ namespace LANRONOR
                 int bufferLength = 4096;
                 byte[] buffer = new byte[bufferLength];
                 long offset = 0;
-                DateTime startTime = DateTime.Now;
                 int size = r.Read(buffer, 0, bufferLength);
                 Stream strm = webrequest.GetRequestStream();
                 strm.Write(postHeaderBytes, 0, postHeaderBytes.Length);
@@ -779,8 +772,7 @@ namespace LANRONOR
                 {
                     strm.Write(buffer, 0, size);
                     offset += size;
-                    string currentUpload = Convert.ToInt32((offset * 50 / length).ToString("F0")).ToString();
-                    listViewPlus1.SetStausPV(index, int.Parse(currentUpload));
+                    listViewPlus1.SetStausPV(index, (int)(offset * 50 / length));
                     Application.DoEvents();
                     size = r.Read(buffer, 0, bufferLength);
                 }
@@ -817,25 +809,20 @@ namespace LANRONOR
             Stream so = null;
             try
             {
-                float percent = 0;
                 HttpWebRequest Myrq = (HttpWebRequest)HttpWebRequest.Create(URL);
                 Myrq.Timeout = 3000000;
                 HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
-                Int64 totalBytes = myrp.ContentLength;
                 st = myrp.GetResponseStream();
                 so = new FileStream(filename, FileMode.Create);
                 long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
-                int osize = st.Read(by, 0, (int)by.Length);
+                int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
                     totalDownloadedByte = osize + totalDownloadedByte;
                     System.Windows.Forms.Application.DoEvents();
                     so.Write(by, 0, osize);
-                    osize = st.Read(by, 0, (int)by.Length);
-
-                    percent = (float)totalDownloadedByte / (float)totalBytes * 50;
-
+                    osize = st.Read(by, 0, by.Length);
                     System.Windows.Forms.Application.DoEvents();
                 }
                 so.Close();

@@ -569,7 +569,7 @@ namespace LANRONOR
                                     // A positive result means the upload succeeded; the OCR
                                     // progress thread then runs while the conversion result is
                                     // fetched.
-                                    int res = UpSound_Request(Common.address1, tempFile, uploadName, lv.Index);
+                                    int res = UploadFile(Common.UploadAddress, tempFile, uploadName, lv.Index);
                                     if (res > 0)
                                     {
                                         OCRObj obj = new OCRObj();
@@ -579,7 +579,7 @@ namespace LANRONOR
                                         ocr_thread.IsBackground = true;
                                         ocr_thread.Start(obj);
 
-                                        string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
+                                        string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                         listViewPlus1.SetStausPV(index, 100);
                                         if (ocr_thread != null)
                                         {
@@ -607,14 +607,14 @@ namespace LANRONOR
                                         ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                         DownloadFile(downloadTempAdress, outPath, lv.Index);
                                         listViewPlus1.SetStausPV(lv.Index, 100);
-                                        Common.DelectDir(tempDir);
+                                        Common.DeleteDir(tempDir);
                                     }
                                     else
                                     {
                                         rdbModel2.Checked = true;
                                         model = "2";
                                         ini.Write_ini("model", "2", "Node");
-                                        Common.DelectDir(tempDir);
+                                        Common.DeleteDir(tempDir);
                                         // 提示转换失败
                                         CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
                                         complete.StartPosition = FormStartPosition.CenterScreen;
@@ -698,7 +698,7 @@ namespace LANRONOR
                                             }
                                         }
                                         //扫描提醒网盘
-                                        int res = UpSound_Request(Common.address1, sourcePath, uploadName, lv.Index);
+                                        int res = UploadFile(Common.UploadAddress, sourcePath, uploadName, lv.Index);
                                         if (res > 0)
                                         {
                                             OCRObj obj = new OCRObj();
@@ -707,7 +707,7 @@ namespace LANRONOR
                                             ocr_thread = new Thread(new ParameterizedThreadStart(OCRWrite));
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(obj);
-                                            string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
+                                            string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                             listViewPlus1.SetStausPV(index, 100);
                                             if (ocr_thread != null)
                                             {
@@ -871,7 +871,7 @@ namespace LANRONOR
 
                             // The temp file written from the decrypted pages is uploaded; the
                             // original file with its password is not.
-                            int res = UpSound_Request(Common.address1, tempFile, uploadName, lv.Index);
+                            int res = UploadFile(Common.UploadAddress, tempFile, uploadName, lv.Index);
                             if (res > 0)
                             {
                                 OCRObj obj = new OCRObj();
@@ -881,7 +881,7 @@ namespace LANRONOR
                                 ocr_thread.IsBackground = true;
                                 ocr_thread.Start(obj);
 
-                                string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.address2);
+                                string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                 listViewPlus1.SetStausPV(index, 100);
                                 if (ocr_thread != null)
                                 {
@@ -902,14 +902,14 @@ namespace LANRONOR
                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                 DownloadFile(downloadTempAdress, outPath, lv.Index);
                                 listViewPlus1.SetStausPV(lv.Index, 100);
-                                Common.DelectDir(tempDir);
+                                Common.DeleteDir(tempDir);
                             }
                             else
                             {
                                 rdbModel2.Checked = true;
                                 model = "2";
                                 ini.Write_ini("model", "2", "Node");
-                                Common.DelectDir(tempDir);
+                                Common.DeleteDir(tempDir);
                                 // 提示转换失败
                                 CompleteTips complete = new CompleteTips(outPath, "转换失败,请重新再试", isReg, model, format);
                                 complete.StartPosition = FormStartPosition.CenterScreen;

@@ -1001,10 +1001,10 @@ namespace LANRONOR
 
         #endregion
 
-        private void GetAgg(object parm)
+        private void ReportStart(object parm)
         {
             //启动次数
-            c.Ag(HomeInfo.isReg.ToString(), lblTitle.Text, "QQ", this.buytype);
+            c.ReportStart(HomeInfo.isReg.ToString(), lblTitle.Text, "QQ", this.buytype);
             if (this.thread_qq != null)
             {
                 this.thread_qq.Abort();

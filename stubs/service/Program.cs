@@ -5,7 +5,7 @@
 // stubs/Aspose library; the tool "installers" it serves are placeholders, not programs.
 //
 // URL paths (relative to http://127.0.0.1:PORT/):
-//   POST upload                      multipart file (UpSound_Request) -> "Success" / "Error"
+//   POST upload                      multipart file (UploadFile) -> "Success" / "Error"
 //   GET  convert?file=NAME&ext=.docx convert the uploaded NAME -> download URL / "lanronor_null"
 //   GET  download/NAME               the converted file
 //   POST login (account, password)   -> login key (the account) / "lanronor_null"
@@ -109,7 +109,7 @@ namespace Service
             }
         }
 
-        // The body UpSound_Request sends: "--B\r\n" part headers "\r\n\r\n" file bytes "\r\n--B\r\n".
+        // The body UploadFile sends: "--B\r\n" part headers "\r\n\r\n" file bytes "\r\n--B\r\n".
         static bool Upload(HttpListenerRequest req)
         {
             string ct = req.ContentType ?? "";

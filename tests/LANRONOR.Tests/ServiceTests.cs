@@ -231,7 +231,7 @@ namespace LANRONOR.Tests
             using (var w = new Window())
             {
                 var said = new List<string>();
-                string installer = Download(w, "btnComper_MouseClick", "progressBar1", "ucCompression", said);
+                string installer = Download(w, "ucCompression_MouseClick", "progressBar1", "ucCompression", said);
                 Assert.Equal(2 * 1024 * 1024, new FileInfo(installer).Length);
                 Assert.Single(said);
                 File.Delete(installer);
@@ -280,7 +280,7 @@ namespace LANRONOR.Tests
             using (var w = new Window())
             {
                 var said = new List<string>();
-                string installer = Download(w, "ucMerge2_MouseClick", "progressBar3", "ucHuifu", said);
+                string installer = Download(w, "ucHuifu_MouseClick", "progressBar3", "ucHuifu", said);
                 Assert.Equal(3000, new FileInfo(installer).Length);
                 Assert.Single(said);
                 File.Delete(installer);
