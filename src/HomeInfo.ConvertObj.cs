@@ -149,7 +149,7 @@ namespace LANRONOR
                                                 ocr_thread.Start(ocr);
 
                                                 string url = Common.GetPDFWebUrl(ocrFileName, wordExt, Common.ConvertAddress);
-                                                listViewPlus1.SetStausPV(index, 100);
+                                                listViewPlus1.SetStatusProgress(index, 100);
                                                 if (ocr_thread != null)
                                                 {
                                                     ocr_thread.Abort();
@@ -182,7 +182,7 @@ namespace LANRONOR
                                                     }
                                                     DownloadFile(url, outPath, lv.Index);
                                                     ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
-                                                    listViewPlus1.SetStausPV(lv.Index, 100);
+                                                    listViewPlus1.SetStatusProgress(lv.Index, 100);
                                                 }
                                                 // Deletes the whole temp folder, not only this
                                                 // item's two files. Any other temp file under
@@ -299,7 +299,7 @@ namespace LANRONOR
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(ocr);
                                             string url = Common.GetPDFWebUrl(ocrFileName, excelExt, Common.ConvertAddress);
-                                            listViewPlus1.SetStausPV(index, 100);
+                                            listViewPlus1.SetStatusProgress(index, 100);
                                             if (ocr_thread != null)
                                             {
                                                 ocr_thread.Abort();
@@ -323,7 +323,7 @@ namespace LANRONOR
 
 
                                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath + excelExt;
-                                                listViewPlus1.SetStausPV(lv.Index, 100);
+                                                listViewPlus1.SetStatusProgress(lv.Index, 100);
                                             }
                                             Common.DeleteDir(temppath);
                                         }
@@ -684,7 +684,7 @@ namespace LANRONOR
                         // the result. For example, k 2 of number 4 gives 25. A number of 0 would
                         // divide by zero here.
                         int val = k * j / number;
-                        listViewPlus1.SetStausPV(lv.Index, val);
+                        listViewPlus1.SetStatusProgress(lv.Index, val);
                     }
                 }
 
@@ -838,13 +838,13 @@ namespace LANRONOR
                 }
                 if (convertType == "pdf")
                 {
-                    listViewPlus1.SetStausPV(lv.Index, ((num * 100) / count));
+                    listViewPlus1.SetStatusProgress(lv.Index, ((num * 100) / count));
                 }
                 else
                 {
                     // For office sources the first half was used by the PDF step, so this maps
                     // onto 50–100. For example, num 3 of 6 gives 75.
-                    listViewPlus1.SetStausPV(lv.Index, ((num * 50) / count) + 50);
+                    listViewPlus1.SetStatusProgress(lv.Index, ((num * 50) / count) + 50);
                 }
 
                 Thread.Sleep(30);
@@ -860,7 +860,7 @@ namespace LANRONOR
 
                 if (flag)
                 {
-                    listViewPlus1.SetStausPV(lv.Index, 100);
+                    listViewPlus1.SetStatusProgress(lv.Index, 100);
                 }
             }
             catch (Exception ex)
@@ -1000,11 +1000,11 @@ namespace LANRONOR
                 {
                     if (convertType == "pdf")
                     {
-                        listViewPlus1.SetStausPV(lv.Index, ((j * 100) / number));
+                        listViewPlus1.SetStatusProgress(lv.Index, ((j * 100) / number));
                     }
                     else
                     {
-                        listViewPlus1.SetStausPV(lv.Index, ((j * 50) / number) + 50);
+                        listViewPlus1.SetStatusProgress(lv.Index, ((j * 50) / number) + 50);
                     }
                 }
             }            
@@ -1104,7 +1104,7 @@ namespace LANRONOR
                 pdfdocument.Pages.Add(pdfDoc.Pages[i]);
                 // Copying fills 0–90. Optimizing and saving jump to 100 in the finally block.
                 int val = j * 90 / number;
-                listViewPlus1.SetStausPV(lv.Index, val);
+                listViewPlus1.SetStatusProgress(lv.Index, val);
             }
             
 
@@ -1142,7 +1142,7 @@ namespace LANRONOR
 
                 // Reaches 100 even when optimizing or saving failed; that error is passed on to
                 // ConvertObj, which reports it.
-                listViewPlus1.SetStausPV(lv.Index, 100);
+                listViewPlus1.SetStatusProgress(lv.Index, 100);
             }
             UpdateLstState(lv);
         }

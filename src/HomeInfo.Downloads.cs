@@ -689,7 +689,7 @@ namespace LANRONOR
                 {
                     strm.Write(buffer, 0, size);
                     offset += size;
-                    listViewPlus1.SetStausPV(index, (int)(offset * 50 / length));
+                    listViewPlus1.SetStatusProgress(index, (int)(offset * 50 / length));
 
 
                     Application.DoEvents();
@@ -772,7 +772,7 @@ namespace LANRONOR
                 {
                     strm.Write(buffer, 0, size);
                     offset += size;
-                    listViewPlus1.SetStausPV(index, (int)(offset * 50 / length));
+                    listViewPlus1.SetStatusProgress(index, (int)(offset * 50 / length));
                     Application.DoEvents();
                     size = r.Read(buffer, 0, bufferLength);
                 }

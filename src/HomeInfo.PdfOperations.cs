@@ -125,7 +125,7 @@ namespace LANRONOR
                 // Page copying fills only 0-90% of the progress bar; the last 10% is set in the
                 // finally block after saving. With count = 5, the third page shows 3*90/5 = 54.
                 int progress = sp * 90 / count;
-                listViewPlus1.SetStausPV(lv.Index, progress);
+                listViewPlus1.SetStatusProgress(lv.Index, progress);
             }
             try
             {
@@ -142,7 +142,7 @@ namespace LANRONOR
                 doc.Save(outPath);
             }
             catch (Exception ex) { throw; }
-            finally { listViewPlus1.SetStausPV(lv.Index, 100); pdfDocument.Dispose(); }
+            finally { listViewPlus1.SetStatusProgress(lv.Index, 100); pdfDocument.Dispose(); }
             // This is reached on the success path only; the Cancel branch returns before it.
             UpdateLstState(lv);
         }
@@ -227,7 +227,7 @@ namespace LANRONOR
                         }
                     }
                     catch (Exception ex) { throw; }
-                    finally { listViewPlus1.SetStausPV(lv.Index, 100); }
+                    finally { listViewPlus1.SetStatusProgress(lv.Index, 100); }
                 }
             }
             else
@@ -381,7 +381,7 @@ namespace LANRONOR
                                 finally
                                 {
                                     int progress = sp * 100 / count;
-                                    listViewPlus1.SetStausPV(lv.Index, progress);
+                                    listViewPlus1.SetStatusProgress(lv.Index, progress);
                                 }
                                 
                             }
@@ -420,7 +420,7 @@ namespace LANRONOR
                                 finally
                                 {
                                     int progress = sp * 100 / count;
-                                    listViewPlus1.SetStausPV(lv.Index, progress);
+                                    listViewPlus1.SetStatusProgress(lv.Index, progress);
                                 }
                             }
                             workbook.Save(outPath);
@@ -460,7 +460,7 @@ namespace LANRONOR
                                     finally
                                     {
                                         int progress = sp * 100 / count;
-                                        listViewPlus1.SetStausPV(lv.Index, progress);
+                                        listViewPlus1.SetStatusProgress(lv.Index, progress);
                                     }
                                     // The presentation is saved after every page, so the file on
                                     // disk grows as pages are processed.
@@ -508,7 +508,7 @@ namespace LANRONOR
                             finally
                             {
                                 int progress = sp * 100 / count;
-                                listViewPlus1.SetStausPV(lv.Index, progress);
+                                listViewPlus1.SetStatusProgress(lv.Index, progress);
                             }
 
 
@@ -580,7 +580,7 @@ namespace LANRONOR
                                         ocr_thread.Start(obj);
 
                                         string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
-                                        listViewPlus1.SetStausPV(index, 100);
+                                        listViewPlus1.SetStatusProgress(index, 100);
                                         if (ocr_thread != null)
                                         {
                                             // The progress thread is aborted once the download
@@ -606,7 +606,7 @@ namespace LANRONOR
                                         }
                                         ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                         DownloadFile(downloadTempAdress, outPath, lv.Index);
-                                        listViewPlus1.SetStausPV(lv.Index, 100);
+                                        listViewPlus1.SetStatusProgress(lv.Index, 100);
                                         Common.DeleteDir(tempDir);
                                     }
                                     else
@@ -683,7 +683,7 @@ namespace LANRONOR
                                             //cmd服务器转换
                                             if (CMD2Pwd(sourcePath, outPath))
                                             {
-                                                listViewPlus1.SetStausPV(index, 100);
+                                                listViewPlus1.SetStatusProgress(index, 100);
                                                 if (ocr_thread != null)
                                                 {
                                                     ocr_thread.Abort();
@@ -708,7 +708,7 @@ namespace LANRONOR
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(obj);
                                             string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
-                                            listViewPlus1.SetStausPV(index, 100);
+                                            listViewPlus1.SetStatusProgress(index, 100);
                                             if (ocr_thread != null)
                                             {
                                                 ocr_thread.Abort();
@@ -726,7 +726,7 @@ namespace LANRONOR
                                             {
                                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                                 DownloadFile(downloadTempAdress, outPath, lv.Index);
-                                                listViewPlus1.SetStausPV(lv.Index, 100);
+                                                listViewPlus1.SetStatusProgress(lv.Index, 100);
                                             }
                                         }
                                         else
@@ -767,7 +767,7 @@ namespace LANRONOR
                                     {
                                         int progress = sp * 100 / count;
 
-                                        listViewPlus1.SetStausPV(lv.Index, progress);
+                                        listViewPlus1.SetStatusProgress(lv.Index, progress);
                                     }
                                 }
                             }
@@ -882,7 +882,7 @@ namespace LANRONOR
                                 ocr_thread.Start(obj);
 
                                 string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
-                                listViewPlus1.SetStausPV(index, 100);
+                                listViewPlus1.SetStatusProgress(index, 100);
                                 if (ocr_thread != null)
                                 {
                                     ocr_thread.Abort();
@@ -901,7 +901,7 @@ namespace LANRONOR
                                 }
                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                                 DownloadFile(downloadTempAdress, outPath, lv.Index);
-                                listViewPlus1.SetStausPV(lv.Index, 100);
+                                listViewPlus1.SetStatusProgress(lv.Index, 100);
                                 Common.DeleteDir(tempDir);
                             }
                             else
@@ -949,7 +949,7 @@ namespace LANRONOR
                                 finally
                                 {
                                     int progress = sp * 100 / count;
-                                    listViewPlus1.SetStausPV(lv.Index, progress);
+                                    listViewPlus1.SetStatusProgress(lv.Index, progress);
                                 }
 
                             }

@@ -39,14 +39,14 @@ namespace LANRONOR
 						if (progress >= 99)
 						{
 							progress = 99;
-							this.listViewPlus1.SetStausPV(time.Index, progress);
+							this.listViewPlus1.SetStatusProgress(time.Index, progress);
 							if (this.ppt_thread != null)
 							{
 								this.ppt_thread.Abort();
 							}
 							break;
 						}
-						this.listViewPlus1.SetStausPV(time.Index, progress);
+						this.listViewPlus1.SetStatusProgress(time.Index, progress);
 						Thread.Sleep(2000);
 						initial++;
 						step++;
@@ -79,7 +79,7 @@ namespace LANRONOR
 						}
 						Thread.Sleep(delay);
 						progress++;
-						this.listViewPlus1.SetStausPV(idx, progress);
+						this.listViewPlus1.SetStatusProgress(idx, progress);
 					}
 				}
 			}
@@ -107,7 +107,7 @@ namespace LANRONOR
 						}
 						Thread.Sleep(delay);
 						progress++;
-						this.listViewPlus1.SetStausPV(idx, progress);
+						this.listViewPlus1.SetStatusProgress(idx, progress);
 					}
 				}
 			}
@@ -1214,7 +1214,7 @@ namespace LANRONOR
 					// Every row records the shared merged file as its converted path.
 					document.Pages.Add(document2.Pages);
 					((ItemInfomation)this.listViewPlus1.Items[i].Tag).FileFullConvertPath = mergedPath;
-					this.listViewPlus1.SetStausPV(i, 100);
+					this.listViewPlus1.SetStatusProgress(i, 100);
 				}
 				// The row state is updated before Save, so a failing save leaves rows already
 				// marked done.
@@ -1230,10 +1230,10 @@ namespace LANRONOR
 			// for non-members.
 			if (!HomeInfo.isReg)
 			{
-				this.syncContext.Post(this.SetStaus, null);
+				this.syncContext.Post(this.SetStatus, null);
 			}
 		}
-		private void SetStaus(object obj)
+		private void SetStatus(object obj)
 		{
 		}
 	}

@@ -124,7 +124,7 @@ namespace LANRONOR
                         startPage = 1;
                         allNum = pageSizeNum;
                     }
-                    listViewPlus1.SetStausPV(lv.Index, 50);
+                    listViewPlus1.SetStatusProgress(lv.Index, 50);
                     // The save target takes its format from the path's extension, so suffix
                     // decides what Words writes here.
                     doc.Save(outPath);
@@ -145,12 +145,12 @@ namespace LANRONOR
                         pdfDocument.Pages.Delete(delPages);
                         pdfDocument.Save(outPath);
                     }
-                    listViewPlus1.SetStausPV(lv.Index, 100);
+                    listViewPlus1.SetStatusProgress(lv.Index, 100);
                     return pdfDocument;
                 }
                 else
                 {
-                    listViewPlus1.SetStausPV(lv.Index, 50);
+                    listViewPlus1.SetStatusProgress(lv.Index, 50);
                     doc.Save(outPath);
                    
                     Aspose.Pdf.Document pdfDocument = new Aspose.Pdf.Document(outPath);
@@ -166,7 +166,7 @@ namespace LANRONOR
                         }
                         pdfDocument.Save(outPath);
                     }
-                    listViewPlus1.SetStausPV(lv.Index, 100);
+                    listViewPlus1.SetStatusProgress(lv.Index, 100);
                     
                     return pdfDocument;
                 }
@@ -278,7 +278,7 @@ namespace LANRONOR
                         // Progress covers only 0 to 50 here. With k=3 and allNum=6 it gives 3*50/6
                         // = 25; integer division rounds down.
                         int num = k * page / allNum;
-                        listViewPlus1.SetStausPV(lv.Index, num);
+                        listViewPlus1.SetStatusProgress(lv.Index, num);
                     }
                 }
 
@@ -392,7 +392,7 @@ namespace LANRONOR
                         // Slides fill the first half of progress, like the sheet path: k=2 with
                         // allNum=4 gives 25.
                         int num = k * page / allNum;
-                        listViewPlus1.SetStausPV(lv.Index, num);
+                        listViewPlus1.SetStatusProgress(lv.Index, num);
                     }
                 }
 
@@ -529,7 +529,7 @@ namespace LANRONOR
 
                     ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                     doc.Save(outPath);
-                    listViewPlus1.SetStausPV(lv.Index, 100);
+                    listViewPlus1.SetStatusProgress(lv.Index, 100);
                     UpdateLstState(lv);
                 }
             }
@@ -674,14 +674,14 @@ namespace LANRONOR
                     if (convertType == "pdf")
                     {
                         int num = k * 100 / allNum;
-                        listViewPlus1.SetStausPV(lv.Index, num);
+                        listViewPlus1.SetStatusProgress(lv.Index, num);
                     }
                     else
                     {
                         // After an office-to-PDF stage that filled 0 to 50, images fill 50 to 100.
                         // k=2 with allNum=4 gives 2*50/4+50 = 75.
                         int num = k * 50 / allNum + 50;
-                        listViewPlus1.SetStausPV(lv.Index, num);
+                        listViewPlus1.SetStatusProgress(lv.Index, num);
                     }
                 }
             }

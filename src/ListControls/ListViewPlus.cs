@@ -130,7 +130,7 @@ namespace ListControls
         /// Rows already Finished, Converted or changed keep their status. Worker threads call it:
         /// the status changes at once, the repaint is posted to the list's own thread.
         /// </summary>
-        public void SetStausPV(int index, int percent)
+        public void SetStatusProgress(int index, int percent)
         {
             if (index < 0 || index >= this.Items.Count)
             {
