@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Issue 7: the dialogs HomeInfo opens, and the billing stand-in behind DownloadBill.</summary>
+    /// <summary>The dialogs HomeInfo opens, and the billing stand-in behind DownloadBill.</summary>
     public class DialogTests
     {
         [Fact]

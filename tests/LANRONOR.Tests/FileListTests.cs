@@ -6,7 +6,7 @@ using Xunit;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Jobs 4 to 8: adding files and folders, dropping them, clearing the list, the page choice.</summary>
+    /// <summary>Adding files and folders, dropping them, clearing the list, the page choice.</summary>
     public class FileListTests
     {
         private static string[] Names(Window w) => w.List.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).OrderBy(n => n).ToArray();

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Issue 3: the file list (ListViewPlus, ItemInfomation, StatusType) as HomeInfo drives it.</summary>
+    /// <summary>The file list (ListViewPlus, ItemInfomation, StatusType) as HomeInfo drives it.</summary>
     public class ListTests
     {
         [Fact]

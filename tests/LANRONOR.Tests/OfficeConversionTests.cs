@@ -10,7 +10,7 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Jobs 4 (page counts of Office files), 18, 19, 20 and 22: Office and text files to PDF, Office cross conversions, Office to HTML, TXT and JPG.</summary>
+    /// <summary>Page counts of Office files; Office and text files to PDF, Office cross conversions, Office to HTML, TXT and JPG.</summary>
     public class OfficeConversionTests
     {
         private static readonly string Dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "office-" + Path.GetRandomFileName())).FullName;

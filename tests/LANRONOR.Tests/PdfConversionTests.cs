@@ -16,7 +16,7 @@ using Xunit;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Jobs 9, 10, 13-17, 21, 23, 25-28: PDF conversions and operations, each run through ConvertObj as WorkThread runs it, in local mode.</summary>
+    /// <summary>PDF conversions and operations, each run through ConvertObj as WorkThread runs it, in local mode.</summary>
     public class PdfConversionTests
     {
         private static readonly string[] Three = { "alpha page one", "bravo page two", "charlie page three" };

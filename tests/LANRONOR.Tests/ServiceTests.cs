@@ -41,7 +41,7 @@ namespace LANRONOR.Tests
         public void Dispose() => process.Kill();
     }
 
-    /// <summary>Issue 6: Common against the service stand-in: online conversion, its failure, the membership answers.</summary>
+    /// <summary>Common against the service stand-in: online conversion, its failure, the membership answers.</summary>
     public class ServiceTests : IClassFixture<ServiceStandIn>
     {
         public ServiceTests(ServiceStandIn service) => Common.ServiceUrl = service.Url;

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace LANRONOR.Tests
 {
-    /// <summary>Jobs 1, 2, 3 and 32: start, settings, function choice, tray icon.</summary>
+    /// <summary>Start, settings, function choice, tray icon.</summary>
     public class StartupTests
     {
         [Fact]
