@@ -170,7 +170,7 @@ namespace LANRONOR
                                                 }
                                                 else
                                                 {
-                                                    string outPath_1 = outPath;
+                                                    string basePath = outPath;
                                                     outPath += wordExt;
                                                     if (File.Exists(outPath))
                                                     {
@@ -178,7 +178,7 @@ namespace LANRONOR
                                                         // millisecond, for example "_20240105143015250". This
                                                         // branch also reassigns outPath, so the suffix
                                                         // carries into later uses of outPath in this call.
-                                                        outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + wordExt;
+                                                        outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + wordExt;
                                                     }
                                                     DownloadFile(url, outPath, lv.Index);
                                                     ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -609,11 +609,11 @@ namespace LANRONOR
             Aspose.Words.Document doc = new Document(((ItemInfomation)lv.Tag).FileFullPath);
             // outPath is a form field and is extended here in place. Callers that pass an empty
             // suffix keep the base path.
-            string outPath_1 = outPath;
+            string basePath = outPath;
             outPath += suffix;
             if (File.Exists(outPath))
             {
-                outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
 
             }
 
@@ -886,12 +886,12 @@ namespace LANRONOR
         private void FileToTXT(string fileType = null, int index = 0, ListViewItem lv = null, Aspose.Pdf.Document pdfDoc = null, string convertType = "pdf")
         {
             // Same collision rule as elsewhere: an existing .txt gets the timestamp suffix.
-            string outPath_1 = outPath;
+            string basePath = outPath;
             outPath += ".txt";
 
             if (File.Exists(outPath))
             {
-                outPath = outPath_1 + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".txt";
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".txt";
             }
 
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;

@@ -122,9 +122,8 @@ namespace LANRONOR
         /// </summary>
         private void HomeInfo_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Ini_config Ic = new Ini_config("Configuration.ini");
-            Ic.Write_ini("InitDir", txtPath.OutText, "Node");
-            Ic.Write_ini("NcSelect", select.ToString(), "Node");
+            ini.Write_ini("InitDir", txtPath.OutText, "Node");
+            ini.Write_ini("NcSelect", select.ToString(), "Node");
             // Environment.Exit ends the process at once, so the ini writes above must stay before
             // it. No Application.Exit here: Mono raises FormClosing again from it, without end.
             Environment.Exit(0);
@@ -249,8 +248,7 @@ namespace LANRONOR
         private void upbFile2Word_MouseLeave(object sender, EventArgs e)
         {
             PictureBox pb = (PictureBox)sender;
-            var s = pb.Name;
-            switch (s)
+            switch (pb.Name)
             {
                 case "upbFile2Word":
                     if (format == FORMAT.File2WORD)
@@ -353,8 +351,7 @@ namespace LANRONOR
         {
 
             PictureBox pb = (PictureBox)sender;
-            var s = pb.Name;
-            switch (s)
+            switch (pb.Name)
             {
                 case "upbFile2Word":
                     if (format == FORMAT.File2WORD)

@@ -273,13 +273,13 @@ namespace LANRONOR
         /// </summary>
         private void PDFToOffice(string fileType = null, int index = 0, ListViewItem lv = null, string suffix = "", string model = "2")
         {
-            string outPathTemp = outPath;
+            string basePath = outPath;
             // outPath gets the target extension. If that file already exists, a timestamp to the
             // millisecond is added, for example "_20240105100503200".
             outPath += suffix;
             if (File.Exists(outPath))
             {
-                outPath = outPathTemp + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
 

@@ -83,12 +83,12 @@ namespace LANRONOR
             
             // outPath is a form field; each converter appends a suffix to it and leaves the
             // changed value behind, so the caller must reset it before the next file.
-            string _outPath = outPath;
+            string basePath = outPath;
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
                 // The stamp is a timestamp to the millisecond, for example 20240105102030400.
-                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             if (doc == null)
             {
@@ -204,11 +204,11 @@ namespace LANRONOR
                     endPage = Xls.Worksheets.Count;
                 allNum = endPage - startPage + 1;
             }
-            string _outPath = outPath;
+            string basePath = outPath;
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
-                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
 
             ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
@@ -331,11 +331,11 @@ namespace LANRONOR
                     pre = new Aspose.Slides.Presentation(file);
                 }
             }
-            string _outPath = outPath;
+            string basePath = outPath;
             outPath = outPath + suffix;
             if (File.Exists(outPath))
             {
-                outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
+                outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + suffix;
             }
             int page = 100;
             int startPage = 1;
@@ -432,11 +432,11 @@ namespace LANRONOR
         {
             try
             {
-                string _outPath = outPath;
+                string basePath = outPath;
                 outPath = outPath + ".pdf";
                 if (File.Exists(outPath))
                 {
-                    outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
+                    outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
                 }
                 string _path = Path.GetDirectoryName(outPath);
                 ((ItemInfomation)lv.Tag).FileFullConvertPath = _path + "\\" + Path.GetFileNameWithoutExtension(listViewPlus1.Items[listViewPlus1.Items.Count - 1].SubItems[1].Text) + ".pdf";
@@ -542,13 +542,12 @@ namespace LANRONOR
         {
             try
             {
-                string _outPath = outPath;
+                string basePath = outPath;
                 outPath = outPath + ".pdf";
                 if (File.Exists(outPath))
                 {
-                    outPath = _outPath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
+                    outPath = basePath + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".pdf";
                 }
-                string _path = Path.GetDirectoryName(outPath);
                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
                 // Text is decoded as gb2312. A file in another encoding comes out garbled, but no
                 // exception is raised.

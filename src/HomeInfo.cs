@@ -694,8 +694,8 @@ namespace LANRONOR
         {
             try
             {
-                ScrolView dr = new ScrolView();
-                dr.AssignHandle(this.listViewPlus1.Handle);
+                ScrolView scrollView = new ScrolView();
+                scrollView.AssignHandle(this.listViewPlus1.Handle);
                 fileDroper = new FileDropHandler(this.listViewPlus1);
 
             }
