@@ -579,7 +579,7 @@ namespace LANRONOR
                                         ocr_thread.IsBackground = true;
                                         ocr_thread.Start(obj);
 
-                                        string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
+                                        string downloadUrl = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                         listViewPlus1.SetStatusProgress(index, 100);
                                         if (ocr_thread != null)
                                         {
@@ -591,7 +591,7 @@ namespace LANRONOR
                                         // This marker means the service produced nothing. The mode
                                         // is switched back to local model "2" and saved in the ini
                                         // file, so later conversions stay local.
-                                        if (downloadTempAdress == "lanronor_null")
+                                        if (downloadUrl == "lanronor_null")
                                         {
                                             rdbModel2.Checked = true;
                                             model = "2";
@@ -605,7 +605,7 @@ namespace LANRONOR
                                             return;
                                         }
                                         ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
-                                        DownloadFile(downloadTempAdress, outPath, lv.Index);
+                                        DownloadFile(downloadUrl, outPath, lv.Index);
                                         listViewPlus1.SetStatusProgress(lv.Index, 100);
                                         Common.DeleteDir(tempDir);
                                     }
@@ -707,13 +707,13 @@ namespace LANRONOR
                                             ocr_thread = new Thread(new ParameterizedThreadStart(OCRWrite));
                                             ocr_thread.IsBackground = true;
                                             ocr_thread.Start(obj);
-                                            string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
+                                            string downloadUrl = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                             listViewPlus1.SetStatusProgress(index, 100);
                                             if (ocr_thread != null)
                                             {
                                                 ocr_thread.Abort();
                                             }
-                                            if (downloadTempAdress == "lanronor_null")
+                                            if (downloadUrl == "lanronor_null")
                                             {
                                                 rdbModel2.Checked = true;
                                                 model = "2";
@@ -725,7 +725,7 @@ namespace LANRONOR
                                             else
                                             {
                                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
-                                                DownloadFile(downloadTempAdress, outPath, lv.Index);
+                                                DownloadFile(downloadUrl, outPath, lv.Index);
                                                 listViewPlus1.SetStatusProgress(lv.Index, 100);
                                             }
                                         }
@@ -881,14 +881,14 @@ namespace LANRONOR
                                 ocr_thread.IsBackground = true;
                                 ocr_thread.Start(obj);
 
-                                string downloadTempAdress = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
+                                string downloadUrl = Common.GetPDFWebUrl(uploadName, suffix, Common.ConvertAddress);
                                 listViewPlus1.SetStatusProgress(index, 100);
                                 if (ocr_thread != null)
                                 {
                                     ocr_thread.Abort();
                                 }
 
-                                if (downloadTempAdress == "lanronor_null")
+                                if (downloadUrl == "lanronor_null")
                                 {
                                     rdbModel2.Checked = true;
                                     model = "2";
@@ -900,7 +900,7 @@ namespace LANRONOR
                                     return;
                                 }
                                 ((ItemInfomation)lv.Tag).FileFullConvertPath = outPath;
-                                DownloadFile(downloadTempAdress, outPath, lv.Index);
+                                DownloadFile(downloadUrl, outPath, lv.Index);
                                 listViewPlus1.SetStatusProgress(lv.Index, 100);
                                 Common.DeleteDir(tempDir);
                             }
