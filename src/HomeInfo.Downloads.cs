@@ -814,12 +814,10 @@ namespace LANRONOR
                 HttpWebResponse myrp = (HttpWebResponse)Myrq.GetResponse();
                 st = myrp.GetResponseStream();
                 so = new FileStream(filename, FileMode.Create);
-                long totalDownloadedByte = 0;
                 byte[] by = new byte[1024];
                 int osize = st.Read(by, 0, by.Length);
                 while (osize > 0)
                 {
-                    totalDownloadedByte = osize + totalDownloadedByte;
                     System.Windows.Forms.Application.DoEvents();
                     so.Write(by, 0, osize);
                     osize = st.Read(by, 0, by.Length);
